@@ -1,0 +1,246 @@
+using System;
+using System.Windows.Forms;
+
+namespace dNet {
+    /// <summary>
+    /// Holds a form's saved position, size, state and topmost flag, and puts them back while
+    /// keeping the window inside the virtual screen.
+    /// </summary>
+    public class TFormCfg
+    {
+        private bool m_StayOnTop;
+
+        private string m_CfgSection;
+
+        private bool m_Saved;
+
+        private FormWindowState m_State;
+        private int m_Top, m_Left;
+
+        private uint m_Width, m_Height;
+        private uint m_ClientWidth, m_ClientHeight;
+
+        private bool m_SaveExtraData;
+
+        public bool IsSaved { get { return m_Saved; } }
+
+        public bool StayOnTop { get { return m_StayOnTop; } set { m_StayOnTop = value; } }
+
+        public TFormCfg(string cfgSectionName)
+        {
+            initialize(cfgSectionName);
+        }
+
+        public TFormCfg()
+        {
+            initialize("");
+        }
+
+        /// <summary>
+        /// Does nothing until GetFormCfg has captured values once.
+        /// </summary>
+        public void SetFormCfg(Form form)
+        {
+            if (m_Saved)
+            {
+                uint width, height, desktopWidth, desktopHeight;
+
+                desktopWidth = (uint)SystemInformation.VirtualScreen.Size.Width;
+                desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
+
+                // Clamps the left edge into the virtual screen; a window wider than the screen
+                // starts at 0. Example: left 1800, width 400, desktop 1920 gives left 1520.
+                if (m_Left < 0)
+                    m_Left = 0;
+                else
+                {
+                    width = m_Width;
+
+                    if ((uint)(m_Left + width) > desktopWidth)
+                    {
+                        if (width > desktopWidth)
+                            m_Left = 0;
+                        else
+                            m_Left = (int)(desktopWidth - width);
+                    }
+                }
+
+                desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
+ 
+                if (m_Top < 0)
+                    m_Top = 0;
+                else
+                {
+                    height = m_Height;
+
+                    if ((uint)(m_Top + height) > desktopHeight)
+                    {
+                        if (height > desktopHeight)
+                            m_Top = 0;
+                        else
+                            m_Top = (int)(desktopHeight - height);
+                    }
+                }
+
+                // Manual start position is required, otherwise Windows Forms ignores the bounds
+                // set below.
+                form.StartPosition = FormStartPosition.Manual;
+                form.WindowState = m_State;
+
+                switch (form.FormBorderStyle)
+                {
+                    // Resizable forms take the saved outer size as it is.
+                    case FormBorderStyle.Sizable:
+                    case FormBorderStyle.SizableToolWindow:
+                        form.SetDesktopBounds(m_Left, m_Top, (int)m_Width, (int)m_Height);
+                        break;
+
+                    // For fixed borders the saved frame size (outer minus client) is added to the
+                    // current client size. Example: saved 316x239 outer, 300x200 client, current
+                    // client 320x240 gives 336x279.
+                    default:
+                        {
+                            uint neww, newh;
+
+                            if (form.ClientSize.Width != (int)m_ClientWidth)
+                                neww = (uint)form.ClientSize.Width + (m_Width - m_ClientWidth);
+                            else
+                                neww = m_Width;
+
+                            if (form.ClientSize.Height != (int)m_ClientHeight)
+                                newh = (uint)form.ClientSize.Height + (m_Height - m_ClientHeight);
+                            else
+                                newh = m_Height;
+
+                            form.SetDesktopBounds(m_Left, m_Top, (int)neww, (int)newh);
+                        }
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Captures the form's current geometry and returns true if any bound or client size
+        /// differs from the stored values.
+        /// </summary>
+        public bool GetFormCfg(Form form)
+        {
+            bool changed = false;
+
+            m_State = form.WindowState;
+
+            if (m_Left != form.Left)
+            {
+                m_Left = form.Left;
+                changed = true;
+            }
+
+            if (m_Top != form.Top)
+            {
+                m_Top = form.Top;
+                changed = true;
+            }
+
+            if (m_Width != form.Size.Width)
+            {
+                m_Width = (uint)form.Size.Width;
+                changed = true;
+            }
+
+            if (m_Height != form.Size.Height)
+            {
+                m_Height = (uint)form.Size.Height;
+                changed = true;
+            }
+
+            if (m_ClientWidth != form.ClientSize.Width)
+            {
+                m_ClientWidth = (uint)form.ClientSize.Width;
+                changed = true;
+            }
+
+            if (m_ClientHeight != form.ClientSize.Height)
+            {
+                m_ClientHeight = (uint)form.ClientSize.Height;
+                changed = true;
+            }
+
+            m_StayOnTop = form.TopMost;
+
+            m_Saved = true;
+
+            return changed;
+        }
+
+        /// <summary>
+        /// Pulls the form's current bounds back inside the virtual screen, only once a
+        /// configuration has been saved.
+        /// </summary>
+        public void CheckFormPosition(Form form)
+        {
+            uint width, height;
+            int left = form.Left, top = form.Top;
+            uint desktopWidth, desktopHeight;
+
+            left = form.Left;
+            top = form.Top;
+            width = (uint)form.Width;
+            height = (uint)form.Height;
+
+            if (m_Saved)
+            {
+                desktopWidth = (uint)SystemInformation.VirtualScreen.Size.Width;
+
+                if (left < 0)
+                    left = 0;
+                else if ((uint)(left + width) > desktopWidth)
+                {
+                    if (width > desktopWidth)
+                        left = 0;
+                    else
+                        left = (int)(desktopWidth - width);
+                }
+
+                desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
+
+                if (top < 0)
+                    top = 0;
+                else if ((uint)(top + height) > desktopHeight)
+                {
+                    if (height > desktopHeight)
+                        top = 0;
+                    else
+                        top = (int)(desktopHeight - height);
+                }
+
+                form.StartPosition = FormStartPosition.Manual;
+                form.SetDesktopBounds(left, top, (int)width, (int)height);
+            }
+        }
+
+        public void ActivateExtraDataAccess()
+        {
+            m_SaveExtraData = true;
+        }
+
+        protected virtual void OnReadCfg(IntPtr cfg)
+        {
+        }
+
+        protected virtual void OnWriteCfg(IntPtr cfg)
+        {
+        }
+
+        /// <summary>
+        /// Every configuration starts unsaved, so SetFormCfg and CheckFormPosition do nothing until
+        /// GetFormCfg runs.
+        /// </summary>
+        void initialize(string cfgSection)
+        {
+            m_CfgSection = cfgSection;
+            m_Saved = false;
+            m_StayOnTop = false;
+            m_SaveExtraData = false;
+        }
+    };
+}

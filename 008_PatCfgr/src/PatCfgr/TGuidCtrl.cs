@@ -1,0 +1,203 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+
+using dNet;
+
+namespace PatCfgr
+{
+	internal enum TStatusState
+	{
+		Find = 0,
+		Load = 1,
+		Ready = 2,
+		Entry = 3,
+		Error = 4,
+		Save = 5,
+		Update = 6,
+		Warning = 7,
+		Attention = 8,
+		Last = 9
+	}
+
+	internal partial class TCfgSave : System.Windows.Forms.Form
+	{
+		private ListBox lsbCfgs;
+		private TextBox edCfg;
+		private Button btOk;
+		private Button btCancel;
+		private TFormCtrls Ctrls;
+		private TManager Mng;
+		private unsafe Oblelin.ConfigSet* Cfgs;
+		private TStrResult Dst;
+		private Container components;
+
+		/// <summary>
+		/// If anything in the try throws, flag stays false and the finally disposes the partly
+		/// built form before the exception propagates.
+		/// </summary>
+		public unsafe TCfgSave(TFormCtrls ctrls, TManager mng, Form owner, Oblelin.ConfigSet* ct, TStrResult dst)
+		{
+			this.Ctrls = ctrls;
+			this.Mng = mng;
+			bool flag = false;
+			try
+			{
+				this.InitializeComponent();
+				this.Owner = owner;
+				this.Cfgs = ct;
+				this.Dst = dst;
+				this.Ctrls.Attach(this, this.components, this.Mng.Local);
+				flag = true;
+			}
+			finally
+			{
+				if (!flag)
+				{
+					base.Dispose(true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Ctrls is detached before components are disposed, the reverse of the attach order.
+		/// </summary>
+		private void asw()
+		{
+			this.Ctrls.Detach();
+			if (this.components != null)
+			{
+				IDisposable disposable = this.components;
+				if (disposable != null)
+				{
+					disposable.Dispose();
+				}
+			}
+		}
+
+		private void OnCfgChanged()
+		{
+			string text = null;
+			text = null;
+			// SelectedIndex is -1 when nothing is selected, and the name box is then cleared.
+			if (this.lsbCfgs.SelectedIndex != -1)
+			{
+				text = this.lsbCfgs.SelectedItem.ToString();
+			}
+			this.edCfg.Text = text;
+		}
+
+		private void TCfgSave_Load(object sender, EventArgs e)
+		{
+			this.LoadData();
+		}
+
+		private void lsbCfgs_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			this.OnCfgChanged();
+		}
+
+		private void edCfg_TextChanged(object sender, EventArgs e)
+		{
+			// OK stays disabled while the name is empty, so only a non-empty name can be returned.
+			this.btOk.Enabled = !string.IsNullOrEmpty(this.edCfg.Text);
+		}
+
+		private void btOk_Click(object sender, EventArgs e)
+		{
+			// Dst is written only on OK, so Cancel leaves it unchanged.
+			this.Dst.Ptr = this.edCfg.Text;
+		}
+
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new ComponentResourceManager(typeof(TCfgSave));
+			this.lsbCfgs = new ListBox();
+			this.edCfg = new TextBox();
+			this.btOk = new Button();
+			this.btCancel = new Button();
+			this.SuspendLayout();
+			this.lsbCfgs.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.lsbCfgs.Enabled = false;
+			this.lsbCfgs.FormattingEnabled = true;
+			System.Drawing.Point point = new Point(5, 12);
+			this.lsbCfgs.Location = point;
+			this.lsbCfgs.Name = "lsbCfgs";
+			System.Drawing.Size size2 = new Size(385, 173);
+			this.lsbCfgs.Size = size2;
+			this.lsbCfgs.TabIndex = 0;
+			this.lsbCfgs.SelectedIndexChanged += new EventHandler(lsbCfgs_SelectedIndexChanged);
+			this.edCfg.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.edCfg.Enabled = false;
+			System.Drawing.Point point3 = new Point(5, 190);
+			this.edCfg.Location = point3;
+			this.edCfg.Name = "edCfg";
+			System.Drawing.Size size4 = new Size(385, 20);
+			this.edCfg.Size = size4;
+			this.edCfg.TabIndex = 1;
+			this.edCfg.TextChanged += new EventHandler(edCfg_TextChanged);
+			this.btOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			this.btOk.DialogResult = DialogResult.OK;
+			this.btOk.Enabled = false;
+			System.Drawing.Point point5 = new Point(235, 220);
+			this.btOk.Location = point5;
+			this.btOk.Name = "btOk";
+			System.Drawing.Size size6 = new Size(75, 23);
+			this.btOk.Size = size6;
+			this.btOk.TabIndex = 2;
+			this.btOk.Text = "OK";
+			this.btOk.UseVisualStyleBackColor = true;
+			this.btOk.Click += new EventHandler(btOk_Click);
+			this.btCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			this.btCancel.DialogResult = DialogResult.Cancel;
+			System.Drawing.Point point7 = new Point(315, 220);
+			this.btCancel.Location = point7;
+			this.btCancel.Name = "btCancel";
+			System.Drawing.Size size8 = new Size(75, 23);
+			this.btCancel.Size = size8;
+			this.btCancel.TabIndex = 3;
+			this.btCancel.Text = "Отменить";
+			this.btCancel.UseVisualStyleBackColor = true;
+			System.Drawing.SizeF sizeF = new SizeF(6f, 13f);
+			this.AutoScaleDimensions = sizeF;
+			this.AutoScaleMode = AutoScaleMode.Font;
+			System.Drawing.Size size9 = new Size(394, 250);
+			this.ClientSize = size9;
+			this.Controls.Add(btCancel);
+			this.Controls.Add(btOk);
+			this.Controls.Add(edCfg);
+			this.Controls.Add(lsbCfgs);
+			this.FormBorderStyle = FormBorderStyle.FixedSingle;
+			this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "TCfgSave";
+			this.StartPosition = FormStartPosition.CenterParent;
+			this.Text = "Сохранение конфигурации";
+			this.Load += new EventHandler(TCfgSave_Load);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				// The finally runs base.Dispose(true) even if asw throws.
+				try
+				{
+					this.asw();
+					return;
+				}
+				finally
+				{
+					base.Dispose(true);
+				}
+			}
+			base.Dispose(false);
+		}
+	}
+}
