@@ -5,6 +5,28 @@ using System.Diagnostics;
 
 internal class Executer : IDisposable
 {
+    public Executer(string uri, string mmrUri, int mmr, int checkLicenseValidityIntervalSeconds)
+    {
+        m_uri = new Uri(uri);
+        m_mmrUri = mmrUri != null ? new Uri(mmrUri) : null;
+        m_mmr = mmr;
+        CHECK_LICENSE_VALIDITY_INTERVAL_SECONDS = checkLicenseValidityIntervalSeconds;
+        m_httpClient = new HttpClient();
+    }
+
+    /// <summary>
+    /// Stores a new client under clientId; one already registered there is destroyed first.
+    /// </summary>
+    public static Executer Register(int clientId, string uri, string mmrUri, int mmr, int checkLicenseValidityIntervalSeconds)
+    {
+        lock (m_clients)
+        {
+            Destroy(clientId);
+            Executer ex = new Executer(uri, mmrUri, mmr, checkLicenseValidityIntervalSeconds);
+            m_clients.Add(clientId, ex);
+            return ex;
+        }
+    }
 
     /// <summary>
     /// Returns null when no client is registered under clientId.

@@ -1,0 +1,38 @@
+// One short example per library, chosen by the first argument: mono Examples.exe NAME [ARGS...]
+using System;
+using System.IO;
+
+static class Program
+{
+    static int Main(string[] args)
+    {
+        string name = args.Length > 0 ? args[0] : "";
+        switch (name)
+        {
+            case "torri": return Torri();
+            case "part": return Part(args);
+        }
+        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg");
+        return 2;
+    }
+
+    // T1: fill a Localization and print its texts.
+    static int Torri()
+    {
+        var loc = new TorriRia.Localization { HeaderText = "Face attributes", GroupBoxText = "Attributes",
+            age = "Age", gender = "Gender", emotion = "Emotion", liveness = "Liveness" };
+        foreach (var p in typeof(TorriRia.Localization).GetProperties())
+            Console.WriteLine("{0} = {1}", p.Name, p.GetValue(loc) ?? "(null)");
+        return 0;
+    }
+
+    // R1/R2: register a client for the server at URL and print what it answers for the image.
+    static int Part(string[] args)
+    {
+        Executer.Register(1, args[1], null, 0, 3600);
+        string reply = Executer.Inst(1).Execute(File.ReadAllBytes(args[2]));
+        Console.WriteLine(reply ?? "(null: no reply)");
+        Executer.Destroy(1);
+        return reply != null ? 0 : 1;
+    }
+}
