@@ -9,6 +9,11 @@ namespace Oblelin.HwPlatformInfoManaged
     {
         readonly HwPlatformLogger m_LoggerWrp;
 
+        public TWMIInfo()
+        {
+            m_LoggerWrp = new HwPlatformLogger();
+        }
+
         public string GetComputerName()
         {
             return getId("Win32_ComputerSystem", new string[] { "Name" });
