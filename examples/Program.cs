@@ -11,8 +11,9 @@ static class Program
         {
             case "torri": return Torri();
             case "part": return Part(args);
+            case "hw": return Hw();
         }
-        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg");
+        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg | hw");
         return 2;
     }
 
@@ -34,5 +35,13 @@ static class Program
         Console.WriteLine(reply ?? "(null: no reply)");
         Executer.Destroy(1);
         return reply != null ? 0 : 1;
+    }
+
+    // H1: print this machine's name as TWMIInfo reads it through WMI.
+    static int Hw()
+    {
+        using (var wmi = new Oblelin.HwPlatformInfoManaged.TWMIInfo())
+            Console.WriteLine(wmi.GetComputerName());
+        return 0;
     }
 }
