@@ -201,7 +201,7 @@ namespace ImagedTreeControlLibrary
                         {
                             nodesToRemove.Add(node);
                         }
-                        if (parent != null && !node.Ignorable && !allowedIDPairs.Contains(new KeyValuePair<string, string>(node.Parent.ID, node.ID)))
+                        if (parent != null && !node.Ignorable && !allowedIDPairs.Contains(new KeyValuePair<string, string>(parent.ID, node.ID)))
                         {
                             nodesToRemove.Add(node);
                         }
