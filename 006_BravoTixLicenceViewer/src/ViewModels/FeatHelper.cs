@@ -24,8 +24,8 @@ namespace BravoTix.LicenceViewer.ViewModels
                         return FeatState.Perpetual;
                     case FeatPeriod.Execution:
                         int duration = Convert.ToInt32(Convert.ToString(feature.Duration));
-                        // Zero or negative days left mean the trial is used up.
-                        return duration > 0 ? FeatState.TrialDays : FeatState.TrialDaysExpired;
+                        // Zero or negative executions left mean the trial is used up.
+                        return duration > 0 ? FeatState.TrialExec : FeatState.TrialExecExpired;
                     case FeatPeriod.NotStarted:
                         return FeatState.TrialDaysNotStarted;
                     case FeatPeriod.Explicit:
@@ -36,9 +36,9 @@ namespace BravoTix.LicenceViewer.ViewModels
                         var finish = DateTime.ParseExact(Convert.ToString(feature.Finish), "dd-MM-yyyy HH:mm",
                                                      CultureInfo.InvariantCulture);
                         var now = DateTime.Now;
-                        // Both ends count as active, and local time is compared with no time zone
-                        // handling.
-                        return now >= start && now <= finish ? FeatState.ExplicitActive : FeatState.ExplicitExpired;
+                        // Both ends count as a started trial, and local time is compared with no
+                        // time zone handling.
+                        return now >= start && now <= finish ? FeatState.TrialDaysStarted : FeatState.TrialDaysExpired;
                 }
             }
             catch
