@@ -15,6 +15,7 @@ internal class Module {
 	/// Every import here is declared through Unmanaged and PreserveSig, so native return codes come
 	/// back as plain ints and nothing is turned into an exception.
 	/// </summary>
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint wcslen(ushort* str);
@@ -27,6 +28,7 @@ internal class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AllocGlobal(void** ptr, int size);
 
+	[DllImport("cmaccrdotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int CreateHandle(gx._gxHANDLE* handle, ushort* name, ushort* group);
@@ -35,6 +37,7 @@ internal class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ushort* wcsncpy(ushort* dest, ushort* src, uint count);
 
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void free(void* ptr);
@@ -51,6 +54,7 @@ internal class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint wcstombs(sbyte* dest, ushort* src, uint count);
 
+	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* malloc(uint size);
@@ -59,6 +63,7 @@ internal class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AccrSetCode(gx._gxHANDLE handle, ushort* code, int length, int* result);
 
+	[DllImport("cmaccrdotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AccrGetResult(gx._gxHANDLE handle, cm.CMACCR_RESULT** result);
@@ -83,6 +88,7 @@ internal class Module {
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe void* memset(void* dest, int value, uint count);
 
+	[DllImport("cmaccrdotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int AccrCheckCode(gx._gxHANDLE handle, sbyte* code, int* confidence, int* valid);
