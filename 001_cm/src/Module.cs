@@ -168,8 +168,8 @@ internal class Module {
 
 		for (items = 0; items < nitems; ++items)
 		{
-			// A null entry becomes an empty string, because its length is taken as 0.
-			result[items]= Marshal.PtrToStringUni(new IntPtr( _array[items]), (int)((_array[items]!= null)? wcslen(_array[items]): 0));
+			// A null entry becomes an empty string (PtrToStringUni refuses a null pointer).
+			result[items]= (_array[items]!= null)? Marshal.PtrToStringUni(new IntPtr( _array[items]), (int)wcslen(_array[items])): "";
 		}
 
 		// Only the pointer array is freed, never the strings it points to, and only when free is

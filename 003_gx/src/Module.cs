@@ -194,7 +194,8 @@ internal class Module
 	         // A null entry gets length 0, so wcslen is never called on a null pointer.
 	         uint count = (array[n] != null) ? Module.wcslen(array[n]) : 0;
 	
-	         aux[n] = System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(array[n]), (int)count);
+	         // A null entry gives an empty string (PtrToStringUni refuses a null pointer).
+	         aux[n] = (array[n] != null) ? System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(array[n]), (int)count) : "";
 	     }
 	
 	     // The pointer block is freed only after every entry has been copied into managed strings.
