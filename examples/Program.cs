@@ -11,6 +11,7 @@ static class Program
         {
             case "torri": return Torri();
             case "part": return Part(args);
+            case "cm": return Cm(args);
         }
         Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg");
         return 2;
@@ -34,5 +35,19 @@ static class Program
         Console.WriteLine(reply ?? "(null: no reply)");
         Executer.Destroy(1);
         return reply != null ? 0 : 1;
+    }
+
+    // C1: check a container code and print the engine's confidence, valid and result figures.
+    static int Cm(string[] args)
+    {
+        using (var accr = new cm.cmAccr())
+        {
+            bool valid = accr.CheckCode(args[1]);
+            Console.WriteLine("confidence = {0}, valid = {1}", accr.GetCodeConfidence(), valid);
+            int err = accr.GetResult();
+            Console.WriteLine("result {0}: code length = {1}, confidence = {2}, images = {3}",
+                err, accr.GetCodeLength(), accr.GetConfidence(), accr.GetNumberOfImages());
+            return valid ? 0 : 1;
+        }
     }
 }
