@@ -12,8 +12,9 @@ static class Program
             case "torri": return Torri();
             case "part": return Part(args);
             case "hw": return Hw();
+            case "cm": return Cm(args);
         }
-        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg | hw");
+        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg | hw | cm CODE");
         return 2;
     }
 
@@ -43,5 +44,19 @@ static class Program
         using (var wmi = new Oblelin.HwPlatformInfoManaged.TWMIInfo())
             Console.WriteLine(wmi.GetComputerName());
         return 0;
+    }
+
+    // C1: check a container code and print the engine's confidence, valid and result figures.
+    static int Cm(string[] args)
+    {
+        using (var accr = new cm.cmAccr())
+        {
+            bool valid = accr.CheckCode(args[1]);
+            Console.WriteLine("confidence = {0}, valid = {1}", accr.GetCodeConfidence(), valid);
+            int err = accr.GetResult();
+            Console.WriteLine("result {0}: code length = {1}, confidence = {2}, images = {3}",
+                err, accr.GetCodeLength(), accr.GetConfidence(), accr.GetNumberOfImages());
+            return valid ? 0 : 1;
+        }
     }
 }
