@@ -10,6 +10,16 @@ namespace Oblelin.DnfMngManaged
 
         public readonly LfmPointer RootObj;
 
+        /// <summary>
+        /// The id's storage and the root pointer live as long as the module; the module fills
+        /// the id when it is loaded.
+        /// </summary>
+        public unsafe FormModule()
+        {
+            Id = new GuidHandle((_GUID *)std.Allocator.New(16u));
+            RootObj = new LfmPointer();
+        }
+
         public void Release()
         {
             RootObj.Release();
