@@ -14,7 +14,7 @@ public partial class TFormLocal
   /// Language files are "name.Language.lng" (UTF-8 text, format in the README), beside the
   /// assembly that Initialize names.
   /// </summary>
-  public const string FileExtension = ".lng";
+  private const string FileExtension = ".lng";
 
   private string m_Directory;
   private string m_Name;
@@ -23,7 +23,7 @@ public partial class TFormLocal
   /// Raised after SetLanguage has opened another language file, so that attached forms are
   /// translated again.
   /// </summary>
-  public event EventHandler LanguageChanged;
+  internal event EventHandler LanguageChanged;
 
   public TFormLocal()
   {

@@ -31,11 +31,14 @@ namespace dNet
             return handle;
         }
 
+        /// <summary>
+        /// Without a running loop there is nothing to end (Mono would end the next one at once).
+        /// </summary>
         internal void OnFormClosed(TFormHandle handle)
         {
             m_Handles.Remove(handle);
 
-            if (m_Handles.Count == 0)
+            if (m_Handles.Count == 0 && Application.MessageLoop)
                 Application.ExitThread();
         }
 
