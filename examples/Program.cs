@@ -11,8 +11,9 @@ static class Program
         {
             case "torri": return Torri();
             case "part": return Part(args);
+            case "oblelin": return Oblelin(args);
         }
-        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg");
+        Console.Error.WriteLine("usage: Examples.exe torri | part URL FILE.jpg | oblelin [LANGUAGE]");
         return 2;
     }
 
@@ -34,5 +35,24 @@ static class Program
         Console.WriteLine(reply ?? "(null: no reply)");
         Executer.Destroy(1);
         return reply != null ? 0 : 1;
+    }
+
+    // O2: translate a small form from Examples.LANGUAGE.lng (beside Examples.exe) and print its texts.
+    static int Oblelin(string[] args)
+    {
+        using (var local = new dNet.TFormLocal())
+        using (var form = new System.Windows.Forms.Form { Name = "Example", Text = "form" })
+        {
+            var button = new System.Windows.Forms.Button { Name = "btGo", Text = "go" };
+            form.Controls.Add(button);
+            if (!local.Initialize(IntPtr.Zero, typeof(Program).Assembly))
+                return 1;
+            Console.WriteLine("languages: " + string.Join(", ", local.GetLanguages()));
+            if (!local.SetLanguage(args.Length > 1 ? args[1] : "English"))
+                return 1;
+            local.Execute(form, null);
+            Console.WriteLine("{0}: {1} / {2}", local.GetLanguage(), form.Text, button.Text);
+        }
+        return 0;
     }
 }
