@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace dNet {
@@ -216,6 +217,54 @@ namespace dNet {
                 form.StartPosition = FormStartPosition.Manual;
                 form.SetDesktopBounds(left, top, (int)width, (int)height);
             }
+        }
+
+        /// <summary>
+        /// Puts the captured geometry into cfg, each value named by the section name and its own
+        /// (e.g. "CfgSaveLeft"); nothing before GetFormCfg has run.
+        /// </summary>
+        public void WriteCfg(IDictionary<string, string> cfg)
+        {
+            if (!m_Saved)
+                return;
+
+            cfg[m_CfgSection + "State"] = ((int)m_State).ToString();
+            cfg[m_CfgSection + "Left"] = m_Left.ToString();
+            cfg[m_CfgSection + "Top"] = m_Top.ToString();
+            cfg[m_CfgSection + "Width"] = m_Width.ToString();
+            cfg[m_CfgSection + "Height"] = m_Height.ToString();
+            cfg[m_CfgSection + "ClientWidth"] = m_ClientWidth.ToString();
+            cfg[m_CfgSection + "ClientHeight"] = m_ClientHeight.ToString();
+            cfg[m_CfgSection + "StayOnTop"] = m_StayOnTop.ToString();
+        }
+
+        /// <summary>
+        /// Takes the geometry back as WriteCfg put it; when a value is missing or unreadable the
+        /// configuration stays as it was and the result is false.
+        /// </summary>
+        public bool ReadCfg(IDictionary<string, string> cfg)
+        {
+            string[] names = { "State", "Left", "Top", "Width", "Height", "ClientWidth", "ClientHeight" };
+            int[] values = new int[names.Length];
+            string text;
+            bool stayOnTop;
+
+            for (int i = 0; i < names.Length; i++)
+                if (!cfg.TryGetValue(m_CfgSection + names[i], out text) || !int.TryParse(text, out values[i]))
+                    return false;
+            if (!cfg.TryGetValue(m_CfgSection + "StayOnTop", out text) || !bool.TryParse(text, out stayOnTop))
+                return false;
+
+            m_State = (FormWindowState)values[0];
+            m_Left = values[1];
+            m_Top = values[2];
+            m_Width = (uint)values[3];
+            m_Height = (uint)values[4];
+            m_ClientWidth = (uint)values[5];
+            m_ClientHeight = (uint)values[6];
+            m_StayOnTop = stayOnTop;
+            m_Saved = true;
+            return true;
         }
 
         public void ActivateExtraDataAccess()
