@@ -435,6 +435,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     public static extern unsafe uint LoggerFactoryAddRef(Oblelin.PatCfgrManaged.dx* p0);
 
+    [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "mainCRTStartup", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     public static extern int mainCRTStartup();

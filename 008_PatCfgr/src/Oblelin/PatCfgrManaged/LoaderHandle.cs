@@ -6,6 +6,11 @@ namespace Oblelin.PatCfgrManaged
 	{
 		protected unsafe PatCfgr.TLoader* mPtr;
 		
+		unsafe public LoaderHandle(PatCfgr.TLoader* ptr)
+		{
+			mPtr = ptr;
+		}
+		
 		private void OnFinalize()
 		{
 			Destroy();
