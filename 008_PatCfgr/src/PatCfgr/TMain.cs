@@ -1579,7 +1579,7 @@ namespace PatCfgr
 					bCfgChanged  = true;
 					
 					AddPlateToList(it);
-					hpTree.Nodes.Remove(node);
+					node.Remove();
 
 					btRmvAll.Enabled = true;
 					btCfgSave.Enabled = true;
