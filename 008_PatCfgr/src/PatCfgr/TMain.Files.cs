@@ -29,12 +29,14 @@ namespace PatCfgr
 			XSizeDelta = ImgColumn.Width + PictColumn.Width;
 			lvActivPlates_SizeChanged(null, null);
 
-			Mng.Local.LanguageChanged += TMain_LanguageChanged;
 			OnLocalization();
 			OnLoadCfg();
 		}
 
-		private void TMain_LanguageChanged(object sender, EventArgs e)
+		/// <summary>
+		/// The manager has switched the language; the form's own texts follow it.
+		/// </summary>
+		public void OnLanguageChanged()
 		{
 			OnLocalization();
 		}
@@ -42,7 +44,6 @@ namespace PatCfgr
 		private void TMain_FormClosed(object sender, FormClosedEventArgs e)
 		{
 			OnSaveCfg();
-			Mng.Local.LanguageChanged -= TMain_LanguageChanged;
 			iPat.Dispose();
 			unsafe
 			{

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using dNet;
 using Oblelin.PatCfgrManaged;
 
 namespace PatCfgr
@@ -13,6 +14,7 @@ namespace PatCfgr
 		public const string SettingsFileName = "PatCfgr.ini";
 
 		public readonly TMainCfg MainCfg = new TMainCfg();
+		private TFormHandle MainHandle;
 
 		public TManager()
 		{
@@ -61,15 +63,21 @@ namespace PatCfgr
 			if(string.IsNullOrEmpty(fileName) == false)
 				MainCfg.LastFileName = Path.GetFullPath(fileName);
 
-			OpenForm("Main");
+			MainHandle = OpenForm("Main");
 			Ready = true;
 			return true;
 		}
 
+		/// <summary>
+		/// The attached forms are translated again; the main form's own texts follow.
+		/// </summary>
 		public void SetLanguage(string language)
 		{
 			if(Local.SetLanguage(language) == true)
+			{
 				Language = language;
+				((TMain)MainHandle.Form).OnLanguageChanged();
+			}
 		}
 
 		/// <summary>
