@@ -10,8 +10,9 @@ using PatCfgrApp::PatCfgr;
 using Xunit;
 
 // PatCfgr as its users run it: TManager starts, opens TMain through TMainHandle; the tests click its
-// buttons and menu items and answer its dialogs (Mono's message box and file dialogs).
-[Collection("PatCfgr forms")]
+// buttons and menu items and answer its dialogs (Mono's message box and file dialogs). Mono's
+// drawing (libgdiplus) is not thread-safe, so they run in the one collection of forms tests.
+[Collection("Oblelin forms")]
 public class PatCfgrTests : IDisposable
 {
     static string Folder { get { return Path.GetDirectoryName(typeof(TManager).Assembly.Location); } }
