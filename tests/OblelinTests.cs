@@ -195,7 +195,8 @@ public class OblelinFormTests
 
             bool timedOut = false;
             var close = new Timer { Interval = 50 };
-            close.Tick += (s, e) => { close.Stop(); form.Close(); };
+            // A modal loop ended before the last form closes must not keep the outer loop running.
+            close.Tick += (s, e) => { close.Stop(); using (var dialog = new Form()) { dialog.Shown += (d, a) => dialog.Close(); dialog.ShowDialog(); } form.Close(); };
             var guard = new Timer { Interval = 10000 };
             guard.Tick += (s, e) => { guard.Stop(); timedOut = true; Application.ExitThread(); };
             close.Start();

@@ -32,13 +32,14 @@ namespace dNet
         }
 
         /// <summary>
-        /// Without a running loop there is nothing to end (Mono would end the next one at once).
+        /// The last form's close ends the loop. Mono's Application.MessageLoop turns false once
+        /// any modal loop has ended, though the outer loop runs on, so it is not asked.
         /// </summary>
         internal void OnFormClosed(TFormHandle handle)
         {
             m_Handles.Remove(handle);
 
-            if (m_Handles.Count == 0 && Application.MessageLoop)
+            if (m_Handles.Count == 0)
                 Application.ExitThread();
         }
 
