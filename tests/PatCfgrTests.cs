@@ -152,23 +152,20 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P1_MissingPatternLibraryFailsWithMessage()
+    public void P1_MissingPatternLibraryShowsStatusWarning()
     {
         string library = Path.Combine(Folder, TManager.PatFileName);
         File.Move(library, library + ".away");
         try
         {
-            using (var mng = new TManager())
-            {
-                Assert.False(mng.Initialize(string.Empty));
-                Assert.Contains(TManager.PatFileName, mng.ErrMsg);
-            }
+            Start(string.Empty);
         }
         finally
         {
             File.Move(library + ".away", library);
         }
-        Assert.Empty(Application.OpenForms.OfType<TMain>());
+        Assert.Equal("Can`t load patterns file", Get<ToolStripStatusLabel>("sbLabel2").Text);
+        Assert.Empty(Get<TreeView>("hpTree").Nodes);
     }
 
     [Fact]

@@ -46,11 +46,6 @@ namespace PatCfgr
 					}
 				}
 			}
-			if(File.Exists(Path.Combine(AppDirectory, PatFileName)) == false)
-			{
-				ErrMsg = "Pattern library " + Path.Combine(AppDirectory, PatFileName) + " not found";
-				return false;
-			}
 			if(Local.Initialize(IntPtr.Zero, typeof(TManager).Assembly) == false)
 			{
 				ErrMsg = "Can`t load the localization module";
