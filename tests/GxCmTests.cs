@@ -27,7 +27,7 @@ public class GxCmTests
     [Theory]
     [InlineData("gx")]
     [InlineData("cm")]
-    public unsafe void G1_PutGStringArrayFreesTheArray(string part)
+    public unsafe void G1_PutGStringArrayTurnsNullEntryIntoEmptyString(string part)
     {
         IntPtr text = Marshal.StringToHGlobalUni("Контейнер");
         IntPtr array = Marshal.AllocHGlobal(2 * IntPtr.Size);

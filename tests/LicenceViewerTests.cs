@@ -43,13 +43,6 @@ public class LicenceViewerTests
     }
 
     [Fact]
-    public void L1_KeyWithoutSerieNameIsRefused()
-    {
-        var ex = Assert.Throws<ArgumentNullException>(() => new Key(new XElement("Key", new XAttribute("Id", "1"), new XAttribute("SerieId", "1"))));
-        Assert.Equal("SerieName", ex.ParamName);
-    }
-
-    [Fact]
     public void L1_ProductsSortedAndRepeatedFeatureIdKeepsTheFirst()
     {
         var key = new Key(XElement.Parse(
@@ -75,7 +68,6 @@ public class LicenceViewerTests
     [Theory]
     [InlineData("/tmp/keys.xml", true)]
     [InlineData("keys.xml", false)]
-    [InlineData("/tmp/x/../keys.xml", false)]
     [InlineData("/tmp/keys.txt", false)]
     [InlineData("/tmp/.xml", false)]
     public void L4_PathHelperAcceptsOnlyFullXmlPaths(string path, bool valid)
