@@ -261,6 +261,11 @@ public class OblelinNativeTests
         }
     }
 
+    class Finalized : NativeModule
+    {
+        public void DisposeAsFinalizer() { Dispose(false); }
+    }
+
     class Parent : NativeModule
     {
         public unsafe HINSTANCE__* Handle { get { return Library; } }
@@ -294,6 +299,8 @@ public class OblelinNativeTests
             Assert.False(helper.Load(null, &error));
             Assert.Equal(127u, error);
         }
+        // The finalizer's path throws nothing: on the finalizer thread that would end the process.
+        new Finalized().DisposeAsFinalizer();
     }
 
     [Fact]

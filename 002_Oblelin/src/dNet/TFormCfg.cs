@@ -45,41 +45,46 @@ namespace dNet {
             if (m_Saved)
             {
                 uint width, height, desktopWidth, desktopHeight;
+                int desktopLeft, desktopTop;
 
                 desktopWidth = (uint)SystemInformation.VirtualScreen.Size.Width;
                 desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
+                // Monitors left of or above the primary one give the virtual screen a negative origin.
+                desktopLeft = SystemInformation.VirtualScreen.Left;
+                desktopTop = SystemInformation.VirtualScreen.Top;
 
                 // Clamps the left edge into the virtual screen; a window wider than the screen
-                // starts at 0. Example: left 1800, width 400, desktop 1920 gives left 1520.
-                if (m_Left < 0)
-                    m_Left = 0;
+                // starts at its left edge. Example: left 1800, width 400, desktop 0..1920 gives
+                // left 1520.
+                if (m_Left < desktopLeft)
+                    m_Left = desktopLeft;
                 else
                 {
                     width = m_Width;
 
-                    if ((uint)(m_Left + width) > desktopWidth)
+                    if (m_Left + width > desktopLeft + desktopWidth)
                     {
                         if (width > desktopWidth)
-                            m_Left = 0;
+                            m_Left = desktopLeft;
                         else
-                            m_Left = (int)(desktopWidth - width);
+                            m_Left = (int)(desktopLeft + desktopWidth - width);
                     }
                 }
 
                 desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
  
-                if (m_Top < 0)
-                    m_Top = 0;
+                if (m_Top < desktopTop)
+                    m_Top = desktopTop;
                 else
                 {
                     height = m_Height;
 
-                    if ((uint)(m_Top + height) > desktopHeight)
+                    if (m_Top + height > desktopTop + desktopHeight)
                     {
                         if (height > desktopHeight)
-                            m_Top = 0;
+                            m_Top = desktopTop;
                         else
-                            m_Top = (int)(desktopHeight - height);
+                            m_Top = (int)(desktopTop + desktopHeight - height);
                     }
                 }
 
@@ -182,6 +187,7 @@ namespace dNet {
             uint width, height;
             int left = form.Left, top = form.Top;
             uint desktopWidth, desktopHeight;
+            int desktopLeft = SystemInformation.VirtualScreen.Left, desktopTop = SystemInformation.VirtualScreen.Top;
 
             left = form.Left;
             top = form.Top;
@@ -192,26 +198,26 @@ namespace dNet {
             {
                 desktopWidth = (uint)SystemInformation.VirtualScreen.Size.Width;
 
-                if (left < 0)
-                    left = 0;
-                else if ((uint)(left + width) > desktopWidth)
+                if (left < desktopLeft)
+                    left = desktopLeft;
+                else if (left + width > desktopLeft + desktopWidth)
                 {
                     if (width > desktopWidth)
-                        left = 0;
+                        left = desktopLeft;
                     else
-                        left = (int)(desktopWidth - width);
+                        left = (int)(desktopLeft + desktopWidth - width);
                 }
 
                 desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
 
-                if (top < 0)
-                    top = 0;
-                else if ((uint)(top + height) > desktopHeight)
+                if (top < desktopTop)
+                    top = desktopTop;
+                else if (top + height > desktopTop + desktopHeight)
                 {
                     if (height > desktopHeight)
-                        top = 0;
+                        top = desktopTop;
                     else
-                        top = (int)(desktopHeight - height);
+                        top = (int)(desktopTop + desktopHeight - height);
                 }
 
                 form.StartPosition = FormStartPosition.Manual;

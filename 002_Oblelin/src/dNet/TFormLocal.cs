@@ -44,6 +44,7 @@ public partial class TFormLocal : IDisposable
     if (this.m_File.op_Implicit() == null)
       return;
     this.Section(section);
+    this.m_FormToolTip = null;
     if (components != null)
     {
       // The loop stops at the first ToolTip; if there is none, the field ends null and form hints

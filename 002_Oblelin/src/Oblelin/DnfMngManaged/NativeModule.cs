@@ -15,7 +15,7 @@ namespace Oblelin.DnfMngManaged
         }
 
         /// <summary>
-        /// Reaching the finalizer throws, so every module must be disposed explicitly.
+        /// Only Dispose unloads the library; a module reaching the finalizer leaves it loaded.
         /// </summary>
         ~NativeModule()
         {
@@ -25,10 +25,11 @@ namespace Oblelin.DnfMngManaged
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(bool disposing)
         {
-            if (!disposing)
+            // On the finalizer thread objects that came from the library may still be finalized
+            // after the module, so the library is not freed there.
+            if (disposing)
             {
-                // An exception thrown on the finalizer thread ends the process.
-                throw new Exception("You need obviously delete the object of given type!");
+                Unload();
             }
         }
 

@@ -50,7 +50,7 @@ namespace Oblelin.DnfMngManaged
             }
             else
             {
-                // The finalizer path goes to the base, which throws.
+                // The finalizer path goes to the base, which leaves the library loaded.
                 base.Dispose(false);
             }
         }
