@@ -212,8 +212,15 @@ public class PatCfgrTests : IDisposable
         Assert.Equal(132, Country("LT").ImageIndex);
         Assert.Equal(20, ((TPatItem)Country("UA").Nodes[0].Tag).Image.Height);
 
-        // One pattern, then a whole country.
-        Get<TreeView>("hpTree").SelectedNode = Country("UA").Nodes[0];
+        // One pattern, then a whole country; the selected pattern is drawn on the highlight colour.
+        TreeView tree = Get<TreeView>("hpTree");
+        tree.SelectedNode = Country("UA").Nodes[0];
+        using (var shot = new System.Drawing.Bitmap(tree.Width, tree.Height))
+        {
+            tree.DrawToBitmap(shot, tree.ClientRectangle);
+            System.Drawing.Rectangle row = tree.SelectedNode.Bounds;
+            Assert.Equal(System.Drawing.SystemColors.Highlight.ToArgb(), shot.GetPixel(row.Right + 2, row.Top + 1).ToArgb());
+        }
         Click("btAddPl");
         Assert.Equal(new[] { 10, 40, 41 }, Active);
         Get<TreeView>("hpTree").SelectedNode = Country("UA");
@@ -282,6 +289,18 @@ public class PatCfgrTests : IDisposable
     [Fact]
     public void P6_UnsavedChangesAreAskedAbout()
     {
+        // Yes on closing a new file, then its save-as dialog cancelled: the form stays open.
+        Start(string.Empty);
+        Get<TreeView>("hpTree").SelectedNode = Country("KZ");
+        Click("btAddPl");
+        SaveCfgAs("New");
+        Get<FileDialog>("dlgSave").InitialDirectory = Work;
+        OnModal(f => f.DialogResult = DialogResult.Yes);
+        OnModal(f => f.DialogResult = DialogResult.Cancel);
+        Main.Close();
+        Assert.True(Main.Visible);
+        Stop(DialogResult.No);
+
         string original = File.ReadAllText(SampleFile);
         Start(SampleFile);
         Click("btCfgDel");

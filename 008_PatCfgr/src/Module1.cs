@@ -504,7 +504,7 @@ internal partial class Module1
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     public static extern unsafe void* LocalFree(void* p0);
 
-    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "FormatMessageA", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "FormatMessageW", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     public static extern unsafe uint FormatMessageW(uint p0, void* p1, uint p2, uint p3, char* p4, uint p5, sbyte** p6);

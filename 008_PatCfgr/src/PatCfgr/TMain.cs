@@ -1335,7 +1335,10 @@ namespace PatCfgr
 						MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
 					{
 						// Saving to LastFileName falls back to save-as when no file name is known.
+						// A failed or cancelled save leaves the data unsaved, and stops the action.
 						case System.Windows.Forms.DialogResult.Yes   : OnFileSaveClick(LastFileName);
+																	   if(bDataChanged == true)
+																		   return res;
 																	   break;
 						case System.Windows.Forms.DialogResult.No    : bDataChanged = false;
 																	   break;
@@ -1810,7 +1813,7 @@ namespace PatCfgr
 
 					System.Drawing.Rectangle rectBack = System.Drawing.Rectangle.Inflate(e.Bounds, 5, 0);
 
-					e.Graphics.FillRectangle(brush, rectBack);
+					e.Graphics.FillRectangle(System.Drawing.SystemBrushes.Highlight, rectBack);
 				}
 				else
 				{

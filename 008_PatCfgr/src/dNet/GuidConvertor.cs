@@ -91,7 +91,9 @@ namespace dNet
 
         private void internalInit(ValueType value)
         {
-            Value = Marshal.AllocHGlobal(16);
+            // A reassignment writes into the block already held.
+            if (Value == IntPtr.Zero)
+                Value = Marshal.AllocHGlobal(16);
             if (Value == IntPtr.Zero)
             {
                 throw new OutOfMemoryException();
