@@ -18,6 +18,7 @@ namespace BravoTix.LicenceViewer.Model
         public event EventHandler<EventArgs> ChangedEvent;
         public event EventHandler<ErrorEventArgs> ErrorEvent;
         private IList<Key> _keyCollection = new List<Key>();
+        private readonly object _keyLock = new object();
 
         #region ctor
         readonly IHaspService _haspService;
@@ -55,9 +56,10 @@ namespace BravoTix.LicenceViewer.Model
 
         public void Update(bool localOnly)
         {
-            // Cleared on the calling thread while refilled on a pool thread, so readers may see an
-            // empty or partly filled list.
-            _keyCollection.Clear();
+            // Cleared on the calling thread; a pool thread reads the keys into a list of its own
+            // and puts them in at once, so an update that overlaps another adds no keys twice.
+            lock (_keyLock)
+                _keyCollection.Clear();
 
             Task.Factory.StartNew(() =>
             {
@@ -86,6 +88,7 @@ namespace BravoTix.LicenceViewer.Model
                     }
 
                     var xHaspInfoRoot = _haspService.AttachText(xDoc).Root;
+                    var keys = new List<Key>();
 
                     foreach (var xKey in xHaspInfoRoot.Elements("Key"))
                     {
@@ -94,11 +97,17 @@ namespace BravoTix.LicenceViewer.Model
                             if (_SupportedKeys.Contains(xKey.Attribute("SerieId").Value)) {
                                 try
                                 {
-                                    _keyCollection.Add(_keyFactory.Create(xKey));
+                                    keys.Add(_keyFactory.Create(xKey));
                                 }
                                 catch (ArgumentNullException ex) { MessageBox.Show(ex.Message, "LicenceViewer"); }
                             }
                         }
+                    }
+                    lock (_keyLock)
+                    {
+                        _keyCollection.Clear();
+                        foreach (var key in keys)
+                            _keyCollection.Add(key);
                     }
 
                     // Both events are raised on the pool thread, so handlers must marshal to the
