@@ -73,7 +73,8 @@ namespace Oblelin.HwPlatformInfoManaged
         string getId(string className, string[] propertyNames)
         {
             ManagementClass mc = new ManagementClass(className);
-            var rEnum = mc.GetInstances().GetEnumerator();
+            ManagementObjectCollection instances = mc.GetInstances();
+            var rEnum = instances.GetEnumerator();
 
             string id = string.Empty;
 
@@ -97,6 +98,8 @@ namespace Oblelin.HwPlatformInfoManaged
                 {
                     ((System.IDisposable)rEnum).Dispose();
                 }
+                instances.Dispose();
+                mc.Dispose();
             }
 
             return id;

@@ -322,7 +322,7 @@ namespace ImagedTreeControlLibrary
                     string imageFileName = Path.Combine(this.InitialDirectory, this.Image);
                     if (File.Exists(imageFileName))
                     {
-                        BitmapImage bitmap = new BitmapImage(new Uri(imageFileName));
+                        BitmapImage bitmap = new BitmapImage(new Uri(Path.GetFullPath(imageFileName)));
                         return bitmap;
                     }
                     else

@@ -44,14 +44,17 @@ internal class Executer : IDisposable
 
     unsafe public static void countClients(int* countDetectorObjects, int* countMmrObjects)
     {
-        *countDetectorObjects = m_clients.Count;
-        *countMmrObjects = 0;
-        // A client counts as an MMR object only when its m_mmr is non-zero.
-        foreach (Executer ex in m_clients.Values)
+        lock (m_clients)
         {
-            if (ex.m_mmr != 0)
+            *countDetectorObjects = m_clients.Count;
+            *countMmrObjects = 0;
+            // A client counts as an MMR object only when its m_mmr is non-zero.
+            foreach (Executer ex in m_clients.Values)
             {
-                ++(*countMmrObjects);
+                if (ex.m_mmr != 0)
+                {
+                    ++(*countMmrObjects);
+                }
             }
         }
     }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace System.Management
 {
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         readonly string m_ClassName;
 
@@ -30,9 +30,13 @@ namespace System.Management
             }
             return new ManagementObjectCollection(instances);
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection
+    public class ManagementObjectCollection : IDisposable
     {
         readonly List<ManagementObject> m_Objects;
 
@@ -44,6 +48,10 @@ namespace System.Management
         public ManagementObjectEnumerator GetEnumerator()
         {
             return new ManagementObjectEnumerator(m_Objects);
+        }
+
+        public void Dispose()
+        {
         }
 
         public class ManagementObjectEnumerator : IDisposable
