@@ -73,7 +73,7 @@ namespace PatCfgr
 		private dNet.TFormCtrls Ctrls;
 		private TManager Mng;
 		private readonly dNet.TFormCtrls CfgSave = new dNet.TFormCtrls();
-		private readonly Oblelin.PatCfgrManaged.be Logger = new Oblelin.PatCfgrManaged.be();
+		private readonly Oblelin.PatCfgrManaged.LoggerHandle Logger = new Oblelin.PatCfgrManaged.LoggerHandle();
 
 		private string AppDirectory;
 		private string CfgFileName;

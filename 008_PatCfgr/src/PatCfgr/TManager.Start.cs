@@ -18,7 +18,7 @@ namespace PatCfgr
 
 		public TManager()
 		{
-			LoggerWrp = new be();
+			LoggerWrp = new LoggerHandle();
 			unsafe
 			{
 				Loader = new LoaderHandle(NativeMethods.CreateLoader(LoggerWrp.op_MemberSelection()));

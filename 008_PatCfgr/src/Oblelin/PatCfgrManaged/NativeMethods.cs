@@ -42,11 +42,11 @@ namespace Oblelin.PatCfgrManaged
 	/// <summary>
 	/// A logger writing to PatCfgr.log beside the program.
 	/// </summary>
-	internal class be : NativeHandle
+	internal class LoggerHandle : NativeHandle
 	{
-		unsafe public be()
+		unsafe public LoggerHandle()
 		{
-			mPtr = NativeMethods.CreateLogger(Path.Combine(Path.GetDirectoryName(typeof(be).Assembly.Location), "PatCfgr.log"));
+			mPtr = NativeMethods.CreateLogger(Path.Combine(Path.GetDirectoryName(typeof(LoggerHandle).Assembly.Location), "PatCfgr.log"));
 		}
 	}
 }
