@@ -31,15 +31,15 @@ namespace dNet
 
         ~GuidConvertor()
         {
-            asr();
+            OnDispose();
         }
 
-        private void asr()
+        private void OnDispose()
         {
             internalCleanup();
         }
 
-        private void ass()
+        private void OnFinalize()
         {
             internalCleanup();
         }
@@ -113,10 +113,10 @@ namespace dNet
         {
             if (disposing)
             {
-                asr();
+                OnDispose();
                 return;
             }
-            ass();
+            OnFinalize();
         }
 
         public void Dispose()

@@ -65,7 +65,7 @@ namespace PatCfgr
 		/// <summary>
 		/// Ctrls is detached before components are disposed, the reverse of the attach order.
 		/// </summary>
-		private void asw()
+		private void CleanUp()
 		{
 			this.Ctrls.Detach();
 			if (this.components != null)
@@ -186,10 +186,10 @@ namespace PatCfgr
 		{
 			if (disposing)
 			{
-				// The finally runs base.Dispose(true) even if asw throws.
+				// The finally runs base.Dispose(true) even if CleanUp throws.
 				try
 				{
-					this.asw();
+					this.CleanUp();
 					return;
 				}
 				finally
