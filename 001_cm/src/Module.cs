@@ -175,7 +175,7 @@ internal class Module {
 		// Only the pointer array is freed, never the strings it points to, and only when free is
 		// true.
 		if (free && (_array!=null))
-			Module.free((void*)_array);
+			Module.free(_array);
 		
 		return result;
 	}

@@ -93,13 +93,13 @@ internal class Module
 	public static extern unsafe uint wcslen(ushort* p0);
 	[DllImport("GXDOTNET.DLL", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int p(void* p0);
+	public static extern unsafe int FreeGlobal(void* p0);
 	[DllImport("GXDOTNET.DLL", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int q(void** p0, int p1);
+	public static extern unsafe int AllocGlobal(void** p0, int p1);
 	[DllImport("fxvd4dotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int r(gx._gxHANDLE* p0, ushort* p1, ushort* p2);
+	public static extern unsafe int CreateHandle(gx._gxHANDLE* p0, ushort* p1, ushort* p2);
 	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe ushort* wcsncpy(ushort* p0, ushort* p1, uint p2);
@@ -111,10 +111,10 @@ internal class Module
 	public static extern unsafe void* memset(void* p0, int p1, uint p2);
 	[DllImport("msvcrt.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int u(int p0, ushort* p1, sbyte* p2);
+	public static extern unsafe int FormatError(int p0, ushort* p1, sbyte* p2);
 	[DllImport("fxvd4dotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int v(int p0, int p1, ushort* p2, sbyte* p3);
+	public static extern unsafe int FormatErrorEx(int p0, int p1, ushort* p2, sbyte* p3);
 	[DllImport("fxvd4dotnet.dll", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe int w(gx._gxHANDLE p0, gx._gxIMAGE* p1, gx.gxCAPINFO* p2);
@@ -201,7 +201,7 @@ internal class Module
 	     // The pointer block is freed only after every entry has been copied into managed strings.
 	     // The strings it points to are not freed here.
 	     if (free && (array != null))
-	         Module.p((void *)array);
+	         Module.FreeGlobal(array);
 	
 	     return aux;
 	 }
