@@ -18,8 +18,7 @@ namespace dNet
         unsafe public IWin32WindowImpl(WindowHandle * mainWnd)
         {
 			// The WindowHandle pointer value itself is used as the handle.
-			IntPtr intPtr = new IntPtr((void *)mainWnd);
-			m_MainWnd = intPtr;
+			m_MainWnd = new IntPtr(mainWnd);
         }
 
         public virtual IntPtr Handle

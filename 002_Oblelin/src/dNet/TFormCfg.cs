@@ -71,8 +71,6 @@ namespace dNet {
                     }
                 }
 
-                desktopHeight = (uint)SystemInformation.VirtualScreen.Size.Height;
- 
                 if (m_Top < desktopTop)
                     m_Top = desktopTop;
                 else
@@ -189,8 +187,6 @@ namespace dNet {
             uint desktopWidth, desktopHeight;
             int desktopLeft = SystemInformation.VirtualScreen.Left, desktopTop = SystemInformation.VirtualScreen.Top;
 
-            left = form.Left;
-            top = form.Top;
             width = (uint)form.Width;
             height = (uint)form.Height;
 

@@ -79,9 +79,9 @@ public partial class TFormLocal
       return false;
     string fileName = Path.Combine(this.m_Directory, this.m_Name + "." + language + FileExtension);
     ILocalFile* file = null;
-    using (StringConvertor fileNameAno = new StringConvertor(fileName))
+    using (StringConvertor fileNameConvertor = new StringConvertor(fileName))
     {
-      if (root->Open(fileNameAno.NativeCharPtr, &file) != 0)
+      if (root->Open(fileNameConvertor.NativeCharPtr, &file) != 0)
         return false;
     }
     this.m_File.op_Assign(file);
@@ -102,8 +102,8 @@ public partial class TFormLocal
     ILocalFile* file = this.m_File.op_Implicit();
     if (file == null)
       return false;
-    using (StringConvertor nameAno = new StringConvertor(name))
-      return file->Section(nameAno.NativeCharPtr);
+    using (StringConvertor nameConvertor = new StringConvertor(name))
+      return file->Section(nameConvertor.NativeCharPtr);
   }
 
   /// <summary>
@@ -114,8 +114,8 @@ public partial class TFormLocal
     ILocalFile* file = this.m_File.op_Implicit();
     if (file == null)
       return defValue;
-    using (StringConvertor keyAno = new StringConvertor(key))
-      return fromUtf8(file->Key(keyAno.NativeCharPtr), defValue);
+    using (StringConvertor keyConvertor = new StringConvertor(key))
+      return fromUtf8(file->Key(keyConvertor.NativeCharPtr), defValue);
   }
 
   /// <summary>
@@ -126,8 +126,8 @@ public partial class TFormLocal
     ILocalFile* file = this.m_File.op_Implicit();
     if (file == null)
       return defValue;
-    using (StringConvertor keyAno = new StringConvertor(key))
-      return fromUtf8(file->KeyI(keyAno.NativeCharPtr, index), defValue);
+    using (StringConvertor keyConvertor = new StringConvertor(key))
+      return fromUtf8(file->KeyI(keyConvertor.NativeCharPtr, index), defValue);
   }
 
   private static unsafe string fromUtf8(sbyte* text, string defValue)

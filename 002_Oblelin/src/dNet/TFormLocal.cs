@@ -285,9 +285,8 @@ public partial class TFormLocal : IDisposable
   {
     // The file pointer is released before the helper's module is unloaded.
     this.m_File.Release();
-    FormModule helper = this.m_LfmHlp;
-    helper.RootObj.Release();
-    ((NativeModule) helper).Unload();
+    this.m_LfmHlp.RootObj.Release();
+    this.m_LfmHlp.Unload();
   }
 
   private void throwNotClosed()

@@ -27,7 +27,7 @@ namespace Oblelin.DnfMngManaged
         {
             std.Allocator.DeletePtr(m_Ptr);
 
-            m_Ptr = (_GUID *)0;
+            m_Ptr = null;
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

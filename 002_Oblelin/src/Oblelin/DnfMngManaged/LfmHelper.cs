@@ -33,7 +33,7 @@ namespace Oblelin.DnfMngManaged
             }
 
             ulong version = 0;
-            IResourceObject * root = (IResourceObject *)0;
+            IResourceObject * root = null;
             uint result = Marshal.GetDelegateForFunctionPointer<GetRootObjectFn>(proc)(Id.op_Implicit(), &version, &root);
             if (result != 0)
             {

@@ -13,7 +13,7 @@ namespace Oblelin.DnfMngManaged
         /// </summary>
         public unsafe LfmPointer()
         {
-            m_Ptr = (IResourceObject *)0;
+            m_Ptr = null;
         }
 
         ~LfmPointer()

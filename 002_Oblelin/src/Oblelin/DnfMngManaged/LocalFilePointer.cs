@@ -41,7 +41,7 @@ namespace Oblelin.DnfMngManaged
 
         public unsafe LocalFilePointer()
         {
-            m_Ptr = (ILocalFile *)0;
+            m_Ptr = null;
         }
 
         unsafe public ILocalFile * op_MemberSelection()

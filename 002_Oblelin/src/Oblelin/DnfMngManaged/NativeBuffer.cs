@@ -18,7 +18,7 @@ internal class NativeBuffer : IDisposable
 
   public unsafe void Destroy()
   {
-    Module1.delete((void*) this.m_Ptr, 4U);
+    Module1.delete(this.m_Ptr, 4U);
     // The pointer is set to null after it is freed, so op_Implicit then returns null.
     this.m_Ptr = null;
   }

@@ -45,9 +45,9 @@ namespace Oblelin.DnfMngManaged
         /// </summary>
         unsafe public bool LoadByParent(HINSTANCE__ * parent, string fileName, uint * error)
         {
-            using (dNet.StringConvertor fileNamePathAno = new dNet.StringConvertor(fileName))
+            using (dNet.StringConvertor fileNameConvertor = new dNet.StringConvertor(fileName))
             {
-                return LoadByParent(parent, fileNamePathAno.NativeCharPtr, error);
+                return LoadByParent(parent, fileNameConvertor.NativeCharPtr, error);
             }
         }
 
@@ -86,7 +86,7 @@ namespace Oblelin.DnfMngManaged
                 NativeMethods.GetLastError();
             }
 
-            Library = (HINSTANCE__ *)0;
+            Library = null;
         }
 
         unsafe public bool CheckLoad()

@@ -39,7 +39,7 @@ namespace Oblelin.DnfMngManaged
                 std.Allocator.DeletePtr(p);
             }
 
-            m_Ptr = (NativeRecord *)0;
+            m_Ptr = null;
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]

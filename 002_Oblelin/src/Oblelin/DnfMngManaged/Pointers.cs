@@ -12,7 +12,7 @@ namespace Oblelin.DnfMngManaged
         public unsafe void Release()
         {
             IResourceObject * p = m_Ptr;
-            m_Ptr = (IResourceObject *)0;
+            m_Ptr = null;
             if (p != null)
                 p->Release();
         }
@@ -23,7 +23,7 @@ namespace Oblelin.DnfMngManaged
         public unsafe void Release()
         {
             ILocalFile * p = m_Ptr;
-            m_Ptr = (ILocalFile *)0;
+            m_Ptr = null;
             if (p != null)
                 p->Release();
         }
@@ -46,9 +46,9 @@ namespace Oblelin.DnfMngManaged
                 path = Path.Combine(folder, path);
             }
 
-            using (dNet.StringConvertor pathAno = new dNet.StringConvertor(path))
+            using (dNet.StringConvertor pathConvertor = new dNet.StringConvertor(path))
             {
-                return LoadByPath(pathAno.NativeCharPtr, error);
+                return LoadByPath(pathConvertor.NativeCharPtr, error);
             }
         }
     }

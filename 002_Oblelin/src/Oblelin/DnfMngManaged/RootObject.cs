@@ -13,7 +13,7 @@ namespace Oblelin.DnfMngManaged
         public unsafe void Release()
         {
             IDescriptor * p = m_Ptr;
-            m_Ptr = (IDescriptor *)0;
+            m_Ptr = null;
             if (p != null)
                 NativeMethods.CallRelease(p);
         }
