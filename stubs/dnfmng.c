@@ -2,7 +2,7 @@
  * loading that NativeModule and LfmHelper call through NativeMethods (LoadLibraryA with its error
  * code, FreeLibrary, GetLastError, GetProcAddress, GetModuleFileNameA), done with dlopen. A Windows
  * module name "X.dll" that is not found is tried as "libX.so" in the same folder, as Mono does for
- * DllImport. CopyCString is declared on the managed side only: no job calls it. */
+ * DllImport. CopyCString is declared on the managed side only: nothing calls it. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <link.h>

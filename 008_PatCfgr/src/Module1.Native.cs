@@ -1,5 +1,5 @@
 // The entry point, and the C runtime and C++ library internals that Module1 and the native
-// wrappers name: declarations only, no job uses them.
+// wrappers name (declarations only; nothing calls them).
 using System.Runtime.CompilerServices;
 
 #pragma warning disable 626, 649
@@ -9,48 +9,48 @@ internal partial class Module1
 	[System.STAThread]
 	internal static int Main(string[] args) { return managedMain(args); }
 
-	internal static bool fa, fc, fg;
-	internal static int fd;
-	internal static uint fk;
-	internal static unsafe delegate*<void>* fl, fm;
-	internal static unsafe HINSTANCE__* aez;
+	internal static bool initializedPerProcess, initializedNative, startedNative;
+	internal static int domainCount;
+	internal static uint __exit_list_size;
+	internal static unsafe delegate*<void>* __onexitbegin_m, __onexitend_m;
+	internal static unsafe HINSTANCE__* oblelinLibHandle;
 	internal static uint __native_dllmain_reason, __native_vcclrit_reason;
 	internal static int __native_startup_state;
 
-	internal static extern bool ahi();
-	internal static extern bool ahj();
-	internal static extern void ahl();
-	internal static extern unsafe void ahz(b.LanguageSupport* p0);
-	internal static extern void aic();
-	internal static extern void aio(object p0);
-	internal static extern object aip();
-	internal static extern void aiq();
+	internal static extern bool HasPerProcess();
+	internal static extern bool HasNative();
+	internal static extern void InitializeInDefaultDomain();
+	internal static extern unsafe void InitializeLanguageSupport(CrtImplementationDetails.LanguageSupport* p0);
+	internal static extern void UninitializeProcess();
+	internal static extern void SetLockObject(object p0);
+	internal static extern object GetLockObject();
+	internal static extern void FreeLockObject();
 	internal static extern void _app_exit_callback();
 	internal static extern void _exit_callback();
-	internal static extern unsafe void ajo(Oblelin.PatCfgrManaged.TSDKBaseHlp* p0);
-	internal static extern unsafe void akb(Oblelin.PatCfgrManaged.at* p0);
-	internal static extern unsafe std._Container_base_aux* aku(std._Iterator_base_aux* p0);
-	internal static extern unsafe void ald(Oblelin.PatCfgrManaged.NativeRecord* p0);
-	internal static extern unsafe void alg(std.cj* p0);
-	internal static extern unsafe void ama(std.dh* p0);
-	internal static extern unsafe void amb(std.NativeBlock* p0, std.NativeBlock* p1);
-	internal static extern unsafe void amg(Oblelin.PatCfgrManaged.ck* p0);
-	internal static extern void aml();
-	internal static extern unsafe void ana(de* p0, uint p1, de* p2, std.df* p3);
-	internal static extern unsafe void anb(de* p0, de* p1, std.df* p2);
-	internal static extern unsafe de* anh(uint p0, uint p1);
-	internal static extern unsafe std._Aux_cont* ani(uint p0, uint p1);
-	internal static extern unsafe de* ano(de* p0, de* p1, de* p2, std.df* p3);
-	internal static extern unsafe char* anv(std.db* p0);
-	internal static extern unsafe void aoa(de* p0, de* p1);
-	internal static extern unsafe de* aod(de* p0, de* p1, de* p2, std.df* p3);
-	internal static extern unsafe void aom(Oblelin.PatCfgrManaged.dp* p0);
-	internal static extern unsafe void aou(Oblelin.PatCfgrManaged.dw* p0);
-	internal static extern unsafe void apb(PatCfgr.TLoader* p0);
-	internal static extern unsafe bool apk(Oblelin.PatCfgrManaged.dp* p0, _GUID* p1, ulong p2, Oblelin.ILogger* p3, uint* p4);
-	internal static extern unsafe bool apl(Oblelin.PatCfgrManaged.dw* p0, _GUID* p1, ulong p2, Oblelin.ILogger* p3, uint* p4);
-	internal static extern unsafe bool apo(Oblelin.PatCfgrManaged.ap* p0, HINSTANCE__* p1, char* p2, uint* p3, std.aq* p4);
-	internal static extern unsafe void aqq(Oblelin.PatCfgrManaged.NativeRecord* p0, Oblelin.PatCfgrManaged.NativeRecord* p1);
+	internal static extern unsafe void SdkBaseHelperDestroy(Oblelin.PatCfgrManaged.TSDKBaseHlp* p0);
+	internal static extern unsafe void AboutBaseHelperDestroy(Oblelin.PatCfgrManaged.TAboutBaseHlp* p0);
+	internal static extern unsafe std._Container_base_aux* IteratorGetContainer(std._Iterator_base_aux* p0);
+	internal static extern unsafe void NativeRecordDestroy(Oblelin.PatCfgrManaged.NativeRecord* p0);
+	internal static extern unsafe void VectorDestroy(std.vector* p0);
+	internal static extern unsafe void VectorValBaseDestroy(std._Container_base_aux_alloc* p0);
+	internal static extern unsafe void NativeBlockCopy(std.NativeBlock* p0, std.NativeBlock* p1);
+	internal static extern unsafe void LogToFileDestroy(Oblelin.PatCfgrManaged.TLogToFile* p0);
+	internal static extern void VectorLengthError();
+	internal static extern unsafe void UninitializedFill(IntPtrRoot* p0, uint p1, IntPtrRoot* p2, std.allocator* p3);
+	internal static extern unsafe void DestroyRange(IntPtrRoot* p0, IntPtrRoot* p1, std.allocator* p2);
+	internal static extern unsafe IntPtrRoot* AllocateRoots(uint p0, uint p1);
+	internal static extern unsafe std._Aux_cont* AllocateAuxConts(uint p0, uint p1);
+	internal static extern unsafe IntPtrRoot* UninitializedMove(IntPtrRoot* p0, IntPtrRoot* p1, IntPtrRoot* p2, std.allocator* p3);
+	internal static extern unsafe char* WideConstIteratorDereference(std._String_const_iterator* p0);
+	internal static extern unsafe void ConstructRoot(IntPtrRoot* p0, IntPtrRoot* p1);
+	internal static extern unsafe IntPtrRoot* UninitMove(IntPtrRoot* p0, IntPtrRoot* p1, IntPtrRoot* p2, std.allocator* p3);
+	internal static extern unsafe void DscModuleHelperDestroy(Oblelin.PatCfgrManaged.TDscModuleHlp* p0);
+	internal static extern unsafe void LoggerModuleHelperDestroy(Oblelin.PatCfgrManaged.TLoggerModuleHlp* p0);
+	internal static extern unsafe void LoaderDestroy(PatCfgr.TLoader* p0);
+	internal static extern unsafe bool DscModuleCreateInstance(Oblelin.PatCfgrManaged.TDscModuleHlp* p0, _GUID* p1, ulong p2, Oblelin.ILogger* p3, uint* p4);
+	internal static extern unsafe bool LoggerModuleCreateInstance(Oblelin.PatCfgrManaged.TLoggerModuleHlp* p0, _GUID* p1, ulong p2, Oblelin.ILogger* p3, uint* p4);
+	internal static extern unsafe bool LoadModuleFrom(Oblelin.PatCfgrManaged.TModuleHlp* p0, HINSTANCE__* p1, char* p2, uint* p3, std.wstring* p4);
+	internal static extern unsafe void NativeRecordCopy(Oblelin.PatCfgrManaged.NativeRecord* p0, Oblelin.PatCfgrManaged.NativeRecord* p1);
 }
 
 [NativeCppClass] internal struct _GUID { }
@@ -58,10 +58,10 @@ internal partial class Module1
 [NativeCppClass] internal struct _RTL_CRITICAL_SECTION { }
 [NativeCppClass] internal struct _s__ThrowInfo { }
 [NativeCppClass] internal struct HINSTANCE__ { }
-[NativeCppClass] internal struct d { }
-[NativeCppClass] internal struct de { }
+[NativeCppClass] internal struct GcRoot { }
+[NativeCppClass] internal struct IntPtrRoot { }
 
-namespace b
+namespace CrtImplementationDetails
 {
 	internal class Progress { internal enum State { } }
 	[NativeCppClass] internal struct LanguageSupport { }
@@ -70,19 +70,19 @@ namespace b
 
 namespace std
 {
-	[NativeCppClass] internal struct y { }
-	[NativeCppClass] internal struct aq { }
-	[NativeCppClass] internal struct cj { }
-	[NativeCppClass] internal struct cy { }
-	[NativeCppClass] internal struct db { }
-	[NativeCppClass] internal struct dd { }
-	[NativeCppClass] internal struct df { }
-	[NativeCppClass] internal struct dg { }
-	[NativeCppClass] internal struct dh { }
-	[NativeCppClass] internal struct di { }
-	[NativeCppClass] internal struct dj { }
-	[NativeCppClass] internal struct dk { }
-	[NativeCppClass] internal struct ed { }
+	[NativeCppClass] internal struct @string { }
+	[NativeCppClass] internal struct wstring { }
+	[NativeCppClass] internal struct vector { }
+	[NativeCppClass] internal struct _Vector_const_iterator { }
+	[NativeCppClass] internal struct _String_const_iterator { }
+	[NativeCppClass] internal struct _Vector_iterator { }
+	[NativeCppClass] internal struct allocator { }
+	[NativeCppClass] internal struct _Vector_val { }
+	[NativeCppClass] internal struct _Container_base_aux_alloc { }
+	[NativeCppClass] internal struct _Aux_allocator { }
+	[NativeCppClass] internal struct _Iterator_base_type { }
+	[NativeCppClass] internal struct _Iterator_aux { }
+	[NativeCppClass] internal struct _String_iterator { }
 	[NativeCppClass] internal struct ef { }
 	[NativeCppClass] internal struct exception { }
 	[NativeCppClass] internal struct logic_error { }
@@ -112,19 +112,18 @@ namespace Oblelin
 
 namespace Oblelin.PatCfgrManaged
 {
-	[NativeCppClass] internal struct ap { }
+	[NativeCppClass] internal struct TModuleHlp { }
 	[NativeCppClass] internal struct ar { }
-	[NativeCppClass] internal struct at { }
-	[NativeCppClass] internal struct au { }
-	[NativeCppClass] internal struct ck { }
-	[NativeCppClass] internal struct dc { }
-	[NativeCppClass] internal struct dp { }
-	[NativeCppClass] internal struct dq { }
-	[NativeCppClass] internal struct dt { }
-	[NativeCppClass] internal struct du { }
-	[NativeCppClass] internal struct dw { }
-	[NativeCppClass] internal struct dx { }
-	[NativeCppClass] internal struct ee { }
+	[NativeCppClass] internal struct TAboutBaseHlp { }
+	[NativeCppClass] internal struct TBase { }
+	[NativeCppClass] internal struct TLogToFile { }
+	[NativeCppClass] internal struct TSDK { }
+	[NativeCppClass] internal struct TDscModuleHlp { }
+	[NativeCppClass] internal struct TDscRef { }
+	[NativeCppClass] internal struct TLogEntry { }
+	[NativeCppClass] internal struct TLoggerModuleHlp { }
+	[NativeCppClass] internal struct TLoggerFactory { }
+	[NativeCppClass] internal struct TDscCollection { }
 	[NativeCppClass] internal struct AutoCS { }
 	[NativeCppClass] internal struct TCriticalSection { }
 	[NativeCppClass] internal struct TAboutHlp { }

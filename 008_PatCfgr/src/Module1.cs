@@ -3,17 +3,17 @@ internal partial class Module1
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int uninitializeStarted;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State perProcessState;
+    internal static CrtImplementationDetails.Progress.State perProcessState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool runtimeLoaded;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State nativeState;
+    internal static CrtImplementationDetails.Progress.State nativeState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int initialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State vtablesState;
+    internal static CrtImplementationDetails.Progress.State vtablesState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State perAppDomainState;
+    internal static CrtImplementationDetails.Progress.State perAppDomainState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -96,17 +96,17 @@ internal partial class Module1
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??4?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@ABU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.y* NarrowString(std.y* p0, std.y* p1);
+    public static extern unsafe std.@string* NarrowString(std.@string* p0, std.@string* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??1?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@XZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe void NarrowStringDestroy(std.y* p0);
+    public static extern unsafe void NarrowStringDestroy(std.@string* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?c_str@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QBEPBDXZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe sbyte* NarrowStringCStr(std.y* p0);
+    public static extern unsafe sbyte* NarrowStringCStr(std.@string* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??2@YAPAXI@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -141,29 +141,29 @@ internal partial class Module1
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??1?$basic_runtime_error@U?$char_traits@D@std@@V?$allocator@D@2@@std@@UAE@XZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideString(std.aq* p0);
+    public static extern unsafe std.wstring* WideString(std.wstring* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@QBD@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideString(std.aq* p0, char* p1);
+    public static extern unsafe std.wstring* WideString(std.wstring* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??1?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@XZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe void WideStringDestroy(std.aq* p0);
+    public static extern unsafe void WideStringDestroy(std.wstring* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.au* BaseInit(Oblelin.PatCfgrManaged.au* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TBase* BaseInit(Oblelin.PatCfgrManaged.TBase* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void BaseDestroy(Oblelin.PatCfgrManaged.au* p0);
+    public static extern unsafe void BaseDestroy(Oblelin.PatCfgrManaged.TBase* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint BaseAddRef(Oblelin.PatCfgrManaged.au* p0);
+    public static extern unsafe uint BaseAddRef(Oblelin.PatCfgrManaged.TBase* p0);
 
     [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "DeleteCriticalSection", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -208,80 +208,80 @@ internal partial class Module1
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@ABU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.y* NarrowString(std.y* p0);
+    public static extern unsafe std.@string* NarrowString(std.@string* p0);
 
     [System.Runtime.InteropServices.DllImport("dnfmng.dll", EntryPoint = "??0TSDK@PatCfgrManaged@Oblelin@@QAE@ABU_GUID@@AAUIUnknown@@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.y* NarrowString(std.y* p0, sbyte* p1);
+    public static extern unsafe std.@string* NarrowString(std.@string* p0, sbyte* p1);
 
     [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "LoadLibraryA", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideString(std.aq* p0, std.aq* p1);
+    public static extern unsafe std.wstring* WideString(std.wstring* p0, std.wstring* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?c_str@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QBEPBDXZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe char* WideStringCStr(std.aq* p0);
+    public static extern unsafe char* WideStringCStr(std.wstring* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dc* SdkInit(Oblelin.PatCfgrManaged.dc* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TSDK* SdkInit(Oblelin.PatCfgrManaged.TSDK* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??4?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@D@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.y* NarrowString(std.y* p0, uint p1, sbyte p2);
+    public static extern unsafe std.@string* NarrowString(std.@string* p0, uint p1, sbyte p2);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?what@runtime_error@std@@UBEPBDXZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe char* WideStringData(std.aq* p0);
+    public static extern unsafe char* WideStringData(std.wstring* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dc* SdkInit(Oblelin.PatCfgrManaged.dc* p0, Oblelin.PatCfgrManaged.dc* p1);
+    public static extern unsafe Oblelin.PatCfgrManaged.TSDK* SdkInit(Oblelin.PatCfgrManaged.TSDK* p0, Oblelin.PatCfgrManaged.TSDK* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe char* SdkGetExePath(Oblelin.PatCfgrManaged.dc* p0);
+    public static extern unsafe char* SdkGetExePath(Oblelin.PatCfgrManaged.TSDK* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe char* SdkGetPath(Oblelin.PatCfgrManaged.dc* p0);
+    public static extern unsafe char* SdkGetPath(Oblelin.PatCfgrManaged.TSDK* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.ck* LogToFileInit(Oblelin.PatCfgrManaged.ck* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLogToFile* LogToFileInit(Oblelin.PatCfgrManaged.TLogToFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LogFileInit(Oblelin.PatCfgrManaged.ck* p0, Oblelin.ILogger* p1, char* p2, char* p3);
+    public static extern unsafe void LogFileInit(Oblelin.PatCfgrManaged.TLogToFile* p0, Oblelin.ILogger* p1, char* p2, char* p3);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LogFileOpen(Oblelin.PatCfgrManaged.ck* p0, char* p1);
+    public static extern unsafe void LogFileOpen(Oblelin.PatCfgrManaged.TLogToFile* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?append@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU12@ABU12@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.y* NarrowStringAppend(std.y* p0, std.y* p1);
+    public static extern unsafe std.@string* NarrowStringAppend(std.@string* p0, std.@string* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?size@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QBEIXZ", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe uint NarrowStringSize(std.y* p0);
+    public static extern unsafe uint NarrowStringSize(std.@string* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??0?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAE@PBDABV?$allocator@D@1@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideStringCreate(std.aq* p0, char* p1);
+    public static extern unsafe std.wstring* WideStringCreate(std.wstring* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?insert@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU12@IPBD@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideStringInsert(std.aq* p0, char* p1);
+    public static extern unsafe std.wstring* WideStringInsert(std.wstring* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("OLEAUT32.dll", EntryPoint = "SysFreeString", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -365,75 +365,75 @@ internal partial class Module1
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dq* DscRefInit(Oblelin.PatCfgrManaged.dq* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TDscRef* DscRefInit(Oblelin.PatCfgrManaged.TDscRef* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DscRefRelease(Oblelin.PatCfgrManaged.dq* p0);
+    public static extern unsafe void DscRefRelease(Oblelin.PatCfgrManaged.TDscRef* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint DscRefAddRef(Oblelin.PatCfgrManaged.dq* p0);
+    public static extern unsafe uint DscRefAddRef(Oblelin.PatCfgrManaged.TDscRef* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dt* LogEntryLog(Oblelin.PatCfgrManaged.dt* p0, Oblelin.ds* p1);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLogEntry* LogEntryLog(Oblelin.PatCfgrManaged.TLogEntry* p0, Oblelin.ds* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dt* LogEntryLog(Oblelin.PatCfgrManaged.dt* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLogEntry* LogEntryLog(Oblelin.PatCfgrManaged.TLogEntry* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LogEntryInit(Oblelin.PatCfgrManaged.dt* p0);
+    public static extern unsafe void LogEntryInit(Oblelin.PatCfgrManaged.TLogEntry* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ds* LogEntryNext(Oblelin.PatCfgrManaged.dt* p0);
+    public static extern unsafe Oblelin.ds* LogEntryNext(Oblelin.PatCfgrManaged.TLogEntry* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ds* LogEntryPrev(Oblelin.PatCfgrManaged.dt* p0);
+    public static extern unsafe Oblelin.ds* LogEntryPrev(Oblelin.PatCfgrManaged.TLogEntry* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dt* LogEntryCategory(Oblelin.PatCfgrManaged.dt* p0, Oblelin.ds* p1);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLogEntry* LogEntryCategory(Oblelin.PatCfgrManaged.TLogEntry* p0, Oblelin.ds* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.du* LoggerInit(Oblelin.PatCfgrManaged.du* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLogger* LoggerInit(Oblelin.PatCfgrManaged.TLogger* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LoggerDestroy(Oblelin.PatCfgrManaged.du* p0);
+    public static extern unsafe void LoggerDestroy(Oblelin.PatCfgrManaged.TLogger* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint LoggerEntryType(Oblelin.PatCfgrManaged.du* p0);
+    public static extern unsafe uint LoggerEntryType(Oblelin.PatCfgrManaged.TLogger* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDscFile* LoggerEntryFile(Oblelin.PatCfgrManaged.du* p0);
+    public static extern unsafe Oblelin.IDscFile* LoggerEntryFile(Oblelin.PatCfgrManaged.TLogger* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDscFile** LoggerFile(Oblelin.PatCfgrManaged.du* p0);
+    public static extern unsafe Oblelin.IDscFile** LoggerFile(Oblelin.PatCfgrManaged.TLogger* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ILogger* LogToFileLogger(Oblelin.PatCfgrManaged.ck* p0);
+    public static extern unsafe Oblelin.ILogger* LogToFileLogger(Oblelin.PatCfgrManaged.TLogToFile* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.dx* LoggerFactoryInit(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TLoggerFactory* LoggerFactoryInit(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LoggerFactoryDestroy(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe void LoggerFactoryDestroy(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe uint LoggerFactoryAddRef(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe uint LoggerFactoryAddRef(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "mainCRTStartup", CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -442,62 +442,62 @@ internal partial class Module1
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDsc* DscRefDsc(Oblelin.PatCfgrManaged.dq* p0);
+    public static extern unsafe Oblelin.IDsc* DscRefDsc(Oblelin.PatCfgrManaged.TDscRef* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ILoggerFactory* LoggerFactoryGet(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe Oblelin.ILoggerFactory* LoggerFactoryGet(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.PatCfgrManaged.ee* DscCollectionInit(Oblelin.PatCfgrManaged.ee* p0);
+    public static extern unsafe Oblelin.PatCfgrManaged.TDscCollection* DscCollectionInit(Oblelin.PatCfgrManaged.TDscCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void DscCollectionDestroy(Oblelin.PatCfgrManaged.ee* p0);
+    public static extern unsafe void DscCollectionDestroy(Oblelin.PatCfgrManaged.TDscCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDscCollection** DscCollectionList(Oblelin.PatCfgrManaged.ee* p0);
+    public static extern unsafe Oblelin.IDscCollection** DscCollectionList(Oblelin.PatCfgrManaged.TDscCollection* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDscCollection* DscCollectionGet(Oblelin.PatCfgrManaged.ee* p0);
+    public static extern unsafe Oblelin.IDscCollection* DscCollectionGet(Oblelin.PatCfgrManaged.TDscCollection* p0);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "?append@?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU12@PBD@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideStringAppend(std.aq* p0, char* p1);
+    public static extern unsafe std.wstring* WideStringAppend(std.wstring* p0, char* p1);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IAbout* BaseAbout(Oblelin.PatCfgrManaged.au* p0);
+    public static extern unsafe Oblelin.IAbout* BaseAbout(Oblelin.PatCfgrManaged.TBase* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ILoggerFactory* LoggerFactoryCreate(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe Oblelin.ILoggerFactory* LoggerFactoryCreate(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.IDsc** DscRefDscPointer(Oblelin.PatCfgrManaged.dq* p0);
+    public static extern unsafe Oblelin.IDsc** DscRefDscPointer(Oblelin.PatCfgrManaged.TDscRef* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe Oblelin.ILoggerFactory** LoggerFactoryPointer(Oblelin.PatCfgrManaged.dx* p0);
+    public static extern unsafe Oblelin.ILoggerFactory** LoggerFactoryPointer(Oblelin.PatCfgrManaged.TLoggerFactory* p0);
 
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
-    public static extern unsafe void LogFileSetPath(Oblelin.PatCfgrManaged.ck* p0, char* p1);
+    public static extern unsafe void LogFileSetPath(Oblelin.PatCfgrManaged.TLogToFile* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??4?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@PBD@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.aq* WideStringAssign(std.aq* p0, char* p1);
+    public static extern unsafe std.wstring* WideStringAssign(std.wstring* p0, char* p1);
 
     [System.Runtime.InteropServices.DllImport("nativeSTDCpp.dll", EntryPoint = "??4?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@std@@QAEAAU?$basic_string@DU?$char_traits@D@std@@V?$allocator@D@2@@1@ABU12@@Z", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.ThisCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    public static extern unsafe std.ef* WideStringAssignFrom(std.aq* p0, std.ef* p1);
+    public static extern unsafe std.ef* WideStringAssignFrom(std.wstring* p0, std.ef* p1);
 
     [System.Runtime.InteropServices.DllImport("KERNEL32.dll", EntryPoint = "LocalFree", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -566,7 +566,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool NeedsInitialization() => ahi() && !fa || ahj() && !fc && __native_startup_state == 0;
+    internal static bool NeedsInitialization() => HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == 0;
 
     internal static void ResetInitialized() => initialized = 0;
 
@@ -582,16 +582,16 @@ internal partial class Module1
 
     internal static void ResetPerProcessState() => perProcessState = 0;
 
-    internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
-        GcRootSet((d*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        ahl();
+        GcRootSet((GcRoot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeInDefaultDomain();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUninitializer(b.LanguageSupport* languageSupport)
+    internal static unsafe void RegisterUninitializer(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
-        GcRootSet((d*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        GcRootSet((GcRoot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
     }
 
@@ -601,16 +601,16 @@ internal partial class Module1
     {
         _exit_callback();
         // The flags are cleared so that a later start sees the module as uninitialized. _cexit
-        // runs only when fg was set, and the startup state is then reset to 0.
-        fa = System.Convert.ToBoolean(0);
-        if (fg)
+        // runs only when startedNative was set, and the startup state is then reset to 0.
+        initializedPerProcess = System.Convert.ToBoolean(0);
+        if (startedNative)
         {
             _cexit();
             __native_startup_state = 0;
-            fg = System.Convert.ToBoolean(0);
+            startedNative = System.Convert.ToBoolean(0);
         }
 
-        fc = System.Convert.ToBoolean(0);
+        initializedNative = System.Convert.ToBoolean(0);
         return 0;
     }
 
@@ -624,30 +624,30 @@ internal partial class Module1
         {
             bool lastDomain;
             // Reaching zero means this was the last domain using the module, and only then does
-            // process-level cleanup through aic run.
-            lastDomain = System.Threading.Interlocked.Decrement(ref fd) == System.Convert.ToInt32(false);
+            // process-level cleanup through UninitializeProcess run.
+            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == System.Convert.ToInt32(false);
             _app_exit_callback();
             if (System.Convert.ToBoolean(lastDomain))
             {
-                aic();
+                UninitializeProcess();
             }
         }
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* languageSupport, System.Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* languageSupport, System.Exception innerException)
     {
         try
         {
             bool lastDomain;
             // The decrement that reaches zero marks the last domain, and only that domain runs
-            // aic.
-            lastDomain = System.Threading.Interlocked.Decrement(ref fd) == System.Convert.ToInt32(false);
+            // UninitializeProcess.
+            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == System.Convert.ToInt32(false);
             ExitAppDomain();
             if (System.Convert.ToBoolean(lastDomain))
             {
-                aic();
+                UninitializeProcess();
             }
         }
         catch (System.Exception exception)
@@ -664,7 +664,7 @@ internal partial class Module1
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Initialize(b.LanguageSupport* languageSupport)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         bool counted;
         counted = false;
@@ -673,7 +673,7 @@ internal partial class Module1
         {
             // The message is set before anything can throw, so a failure reports this stage's
             // text.
-            GcRootSet((d*)languageSupport, "The C++ module failed to load.\n");
+            GcRootSet((GcRoot*)languageSupport, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             // The increment sits in a finally block of an empty try inside a constrained region. A
             // thread abort can then not separate the increment from setting counted, which keeps
@@ -683,11 +683,11 @@ internal partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref fd);
+                System.Threading.Interlocked.Increment(ref domainCount);
                 counted = true;
             }
 
-            ahz(languageSupport);
+            InitializeLanguageSupport(languageSupport);
         }
         catch (System.Exception exception)
         {
@@ -698,7 +698,7 @@ internal partial class Module1
                 Cleanup(languageSupport, exception);
             }
 
-            ThrowModuleLoadException(GcRootGet((d*)languageSupport), exception);
+            ThrowModuleLoadException(GcRootGet((GcRoot*)languageSupport), exception);
         }
         catch
         {
@@ -707,23 +707,23 @@ internal partial class Module1
                 Cleanup(languageSupport, null);
             }
 
-            ThrowModuleLoadException(GcRootGet((d*)languageSupport), null);
+            ThrowModuleLoadException(GcRootGet((GcRoot*)languageSupport), null);
         }
     }
 
-    internal static unsafe b.LanguageSupport* LanguageSupportInit(b.LanguageSupport* languageSupport)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* LanguageSupportInit(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
-        GcRootInit((d*)languageSupport);
+        GcRootInit((GcRoot*)languageSupport);
         return languageSupport;
     }
 
-    internal static unsafe void LanguageSupportDestroy(b.LanguageSupport* languageSupport)
+    internal static unsafe void LanguageSupportDestroy(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
-        GcRootFree((d*)languageSupport);
+        GcRootFree((GcRoot*)languageSupport);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe d* GcRootInit(d* root)
+    internal static unsafe GcRoot* GcRootInit(GcRoot* root)
     {
         System.IntPtr handle;
         // The handle starts with a null target and is stored as an int in the root's first word.
@@ -734,7 +734,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void GcRootFree(d* root)
+    internal static unsafe void GcRootFree(GcRoot* root)
     {
         System.IntPtr pointer;
         System.Runtime.InteropServices.GCHandle handle;
@@ -745,7 +745,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe d* GcRootSet(d* root, string text)
+    internal static unsafe GcRoot* GcRootSet(GcRoot* root, string text)
     {
         System.IntPtr pointer;
         System.Runtime.InteropServices.GCHandle handle;
@@ -757,7 +757,7 @@ internal partial class Module1
         return root;
     }
 
-    internal static unsafe string GcRootGet(d* root)
+    internal static unsafe string GcRootGet(GcRoot* root)
     {
         System.IntPtr pointer;
         System.Runtime.InteropServices.GCHandle handle;
@@ -782,7 +782,7 @@ internal partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool HasLock() => aip() is object;
+    internal static bool HasLock() => GetLockObject() is object;
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void AddLockRef()
@@ -794,7 +794,7 @@ internal partial class Module1
         {
             lockObject = new object();
             lockHandle = null;
-            aio(lockObject);
+            SetLockObject(lockObject);
             lockRefCount = System.Convert.ToInt32(0);
         }
 
@@ -811,7 +811,7 @@ internal partial class Module1
         // call ExitLock expecting a release.
         if (HasLock())
         {
-            System.Threading.Monitor.Enter(aip());
+            System.Threading.Monitor.Enter(GetLockObject());
             entered = System.Convert.ToBoolean(1);
         }
 
@@ -826,7 +826,7 @@ internal partial class Module1
         exited = System.Convert.ToBoolean(0);
         if (HasLock())
         {
-            System.Threading.Monitor.Exit(aip());
+            System.Threading.Monitor.Exit(GetLockObject());
             exited = System.Convert.ToBoolean(1);
         }
 
@@ -844,12 +844,12 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ReleaseLockRef()
     {
-        // When the count reaches zero, aiq runs. Every AddLockRef therefore needs exactly one
+        // When the count reaches zero, FreeLockObject runs. Every AddLockRef therefore needs exactly one
         // matching release.
         lockRefCount = lockRefCount - 1;
         if (lockRefCount == 0)
         {
-            aiq();
+            FreeLockObject();
         }
     }
 
@@ -867,9 +867,9 @@ internal partial class Module1
             // 128 bytes hold 32 entries of 4 bytes each, which matches the size recorded below.
             // The pointer is stored encoded, and begin equal to end means the exit list is empty.
             table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            fl = (delegate*<void>*)_encode_pointer(table.ToPointer());
-            fm = fl;
-            fk = System.Convert.ToUInt32(32.0);
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(table.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = System.Convert.ToUInt32(32.0);
             result = 1;
         }
 
@@ -899,14 +899,14 @@ internal partial class Module1
     {
         sbyte* message;
         // The message string of this error type lives 12 bytes into the object.
-        message = NarrowStringCStr((std.y*)((nint)error + 12));
+        message = NarrowStringCStr((std.@string*)((nint)error + 12));
         return message;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -936,7 +936,7 @@ internal partial class Module1
 
     internal static unsafe void AboutHelperDestroy(Oblelin.PatCfgrManaged.TAboutHlp* helper)
     {
-        akb((Oblelin.PatCfgrManaged.at*)helper);
+        AboutBaseHelperDestroy((Oblelin.PatCfgrManaged.TAboutBaseHlp*)helper);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -949,10 +949,10 @@ internal partial class Module1
 
     internal static unsafe void SdkHelperDestroy(Oblelin.PatCfgrManaged.TSDKHlp* helper)
     {
-        ajo((Oblelin.PatCfgrManaged.TSDKBaseHlp*)helper);
+        SdkBaseHelperDestroy((Oblelin.PatCfgrManaged.TSDKBaseHlp*)helper);
     }
 
-    internal static unsafe void ReleaseLibrary(Oblelin.PatCfgrManaged.ap* loader)
+    internal static unsafe void ReleaseLibrary(Oblelin.PatCfgrManaged.TModuleHlp* loader)
     {
         // The loader holds a critical section at +40, a module handle at +32 and a reference count
         // at +36. Both fields are changed only while the section is held.
@@ -1074,15 +1074,15 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void SdkStringDestroy(Oblelin.PatCfgrManaged.dc* sdk)
+    internal static unsafe void SdkStringDestroy(Oblelin.PatCfgrManaged.TSDK* sdk)
     {
-        WideStringDestroy((std.aq*)sdk);
+        WideStringDestroy((std.wstring*)sdk);
     }
 
-    internal static unsafe void* VectorDelete(std.cj* vector, uint flags)
+    internal static unsafe void* VectorDelete(std.vector* vector, uint flags)
     {
         void* result;
-        alg(vector);
+        VectorDestroy(vector);
         // Bit 0 of flags asks for the memory to be freed as well. Without it only the contents are
         // torn down, which suits objects not allocated with new.
         if ((flags & 1u) != 0u)
@@ -1094,25 +1094,25 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.dd* VectorBegin(std.cj* vector, std.dd* iterator)
+    internal static unsafe std._Vector_iterator* VectorBegin(std.vector* vector, std._Vector_iterator* iterator)
     {
-        std.dd* result;
-        VectorIteratorInit(iterator, (de*)*(int*)((nint)vector + 12), (std._Container_base_aux*)vector);
+        std._Vector_iterator* result;
+        VectorIteratorInit(iterator, (IntPtrRoot*)*(int*)((nint)vector + 12), (std._Container_base_aux*)vector);
         result = iterator;
         return result;
     }
 
-    internal static unsafe std.dd* VectorEnd(std.cj* vector, std.dd* iterator)
+    internal static unsafe std._Vector_iterator* VectorEnd(std.vector* vector, std._Vector_iterator* iterator)
     {
-        std.dd* result;
-        VectorIteratorInit(iterator, (de*)*(int*)((nint)vector + 16), (std._Container_base_aux*)vector);
+        std._Vector_iterator* result;
+        VectorIteratorInit(iterator, (IntPtrRoot*)*(int*)((nint)vector + 16), (std._Container_base_aux*)vector);
         result = iterator;
         return result;
     }
 
-    internal static unsafe de* IteratorDereference(std.cy* iterator)
+    internal static unsafe IntPtrRoot* IteratorDereference(std._Vector_const_iterator* iterator)
     {
-        de* element;
+        IntPtrRoot* element;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1120,18 +1120,18 @@ internal partial class Module1
 
         // Dereferencing requires the position to be strictly before the vector's end, so an end
         // iterator cannot be read.
-        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)aku((std._Iterator_base_aux*)iterator) + 16)))
+        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)IteratorGetContainer((std._Iterator_base_aux*)iterator) + 16)))
         {
             _invalid_parameter_noinfo();
         }
 
-        element = (de*)*(int*)((nint)iterator + 4);
+        element = (IntPtrRoot*)*(int*)((nint)iterator + 4);
         return element;
     }
 
-    internal static unsafe std.cy* IteratorIncrement(std.cy* iterator)
+    internal static unsafe std._Vector_const_iterator* IteratorIncrement(std._Vector_const_iterator* iterator)
     {
-        std.cy* result;
+        std._Vector_const_iterator* result;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1139,7 +1139,7 @@ internal partial class Module1
 
         // Incrementing is only allowed from a readable position. Stepping past end is reported
         // rather than performed.
-        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)aku((std._Iterator_base_aux*)iterator) + 16)))
+        if ((uint)(*(int*)((nint)iterator + 4)) >= (uint)(*(int*)((nint)IteratorGetContainer((std._Iterator_base_aux*)iterator) + 16)))
         {
             _invalid_parameter_noinfo();
         }
@@ -1150,7 +1150,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorNotEqual(std.cy* iterator, std.cy* _Right)
+    internal static unsafe bool IteratorNotEqual(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
         int notEqual;
         bool result;
@@ -1159,7 +1159,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe de* IntPtrRootInit(de* root, nint value)
+    internal static unsafe IntPtrRoot* IntPtrRootInit(IntPtrRoot* root, nint value)
     {
         System.IntPtr handle;
         // The value is boxed into a new handle, and the handle is stored as a 32-bit int in the
@@ -1170,7 +1170,7 @@ internal partial class Module1
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe de* IntPtrRootInit(de* root, de* other)
+    internal static unsafe IntPtrRoot* IntPtrRootInit(IntPtrRoot* root, IntPtrRoot* other)
     {
         System.IntPtr otherPointer;
         System.IntPtr handlePointer;
@@ -1185,7 +1185,7 @@ internal partial class Module1
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void IntPtrRootFree(de* root)
+    internal static unsafe void IntPtrRootFree(IntPtrRoot* root)
     {
         System.IntPtr pointer;
         System.Runtime.InteropServices.GCHandle handle;
@@ -1195,7 +1195,7 @@ internal partial class Module1
         *(int*)root = 0;
     }
 
-    internal static unsafe nint IntPtrRootGet(de* root)
+    internal static unsafe nint IntPtrRootGet(IntPtrRoot* root)
     {
         nint value;
         System.IntPtr pointer;
@@ -1206,12 +1206,12 @@ internal partial class Module1
         return value;
     }
 
-    internal static unsafe void VectorValDestroy(std.dg* value)
+    internal static unsafe void VectorValDestroy(std._Vector_val* value)
     {
-        ama((std.dh*)value);
+        VectorValBaseDestroy((std._Container_base_aux_alloc*)value);
     }
 
-    internal static unsafe uint VectorCapacity(std.cj* vector)
+    internal static unsafe uint VectorCapacity(std.vector* vector)
     {
         int capacity;
         uint result;
@@ -1223,7 +1223,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint VectorSize(std.cj* vector)
+    internal static unsafe uint VectorSize(std.vector* vector)
     {
         uint size;
         // This is the used element count, (last - first) / 4. It is 0 for an empty or
@@ -1233,7 +1233,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool VectorBuy(std.cj* vector, uint _Capacity)
+    internal static unsafe bool VectorBuy(std.vector* vector, uint _Capacity)
     {
         bool result;
         *(int*)((nint)vector + 12) = System.Convert.ToInt32(0);
@@ -1247,15 +1247,15 @@ internal partial class Module1
         }
         else
         {
-            // Requests above AllocatorMaxSize go to aml instead of allocating. This keeps
+            // Requests above AllocatorMaxSize go to VectorLengthError instead of allocating. This keeps
             // _Capacity * 4 below the 32-bit limit.
             if (VectorMaxSize(vector) < _Capacity)
             {
-                aml();
+                VectorLengthError();
             }
             else
             {
-                *(int*)((nint)vector + 12) = (int)AllocatorAllocate((std.df*)((nint)vector + 8), _Capacity);
+                *(int*)((nint)vector + 12) = (int)AllocatorAllocate((std.allocator*)((nint)vector + 8), _Capacity);
                 *(int*)((nint)vector + 16) = *(int*)((nint)vector + 12);
                 *(int*)((nint)vector + 20) = *(int*)((nint)vector + 12) + (int)_Capacity * 4;
             }
@@ -1266,15 +1266,15 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void VectorTidy(std.cj* vector)
+    internal static unsafe void VectorTidy(std.vector* vector)
     {
         // Elements are destroyed before the block is freed, so each element releases its GC
         // handle. Skipping the null check would hand a null range to the destroy and deallocate
         // calls.
         if (*(int*)((nint)vector + 12) != 0)
         {
-            VectorDestroyRange(vector, (de*)*(int*)((nint)vector + 12), (de*)*(int*)((nint)vector + 16));
-            AllocatorDeallocate((std.df*)((nint)vector + 8), (de*)*(int*)((nint)vector + 12), (uint)(*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2));
+            VectorDestroyRange(vector, (IntPtrRoot*)*(int*)((nint)vector + 12), (IntPtrRoot*)*(int*)((nint)vector + 16));
+            AllocatorDeallocate((std.allocator*)((nint)vector + 8), (IntPtrRoot*)*(int*)((nint)vector + 12), (uint)(*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2));
         }
 
         *(int*)((nint)vector + 12) = System.Convert.ToInt32(0);
@@ -1282,27 +1282,27 @@ internal partial class Module1
         *(int*)((nint)vector + 20) = System.Convert.ToInt32(0);
     }
 
-    internal static unsafe de* VectorUninitFill(std.cj* vector, de* _Ptr, uint _Count, de* _Val)
+    internal static unsafe IntPtrRoot* VectorUninitFill(std.vector* vector, IntPtrRoot* _Ptr, uint _Count, IntPtrRoot* _Val)
     {
-        de* end;
-        ana(_Ptr, _Count, _Val, (std.df*)((nint)vector + 8));
-        end = (de*)((nint)_Ptr + (int)(_Count * 4u));
+        IntPtrRoot* end;
+        UninitializedFill(_Ptr, _Count, _Val, (std.allocator*)((nint)vector + 8));
+        end = (IntPtrRoot*)((nint)_Ptr + (int)(_Count * 4u));
         return end;
     }
 
-    internal static unsafe std.df* AllocatorInit(std.df* allocator)
+    internal static unsafe std.allocator* AllocatorInit(std.allocator* allocator)
     {
         return allocator;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe std.df* AllocatorInit(std.df* allocator, std.df* other)
+    internal static unsafe std.allocator* AllocatorInit(std.allocator* allocator, std.allocator* other)
     {
         return allocator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IteratorEqual(std.cy* iterator, std.cy* _Right)
+    internal static unsafe bool IteratorEqual(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
         int equal;
         bool result;
@@ -1318,16 +1318,16 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.dd* VectorIteratorInit(std.dd* iterator, de* _Ptr, std._Container_base_aux* _Pvector)
+    internal static unsafe std._Vector_iterator* VectorIteratorInit(std._Vector_iterator* iterator, IntPtrRoot* _Ptr, std._Container_base_aux* _Pvector)
     {
-        ConstIteratorInit((std.cy*)iterator, _Ptr, _Pvector);
+        ConstIteratorInit((std._Vector_const_iterator*)iterator, _Ptr, _Pvector);
         return iterator;
     }
 
-    internal static unsafe void* LogToFileDelete(Oblelin.PatCfgrManaged.ck* logToFile, uint flags)
+    internal static unsafe void* LogToFileDelete(Oblelin.PatCfgrManaged.TLogToFile* logToFile, uint flags)
     {
         void* result;
-        amg(logToFile);
+        LogToFileDestroy(logToFile);
         if ((flags & 1u) != 0u)
         {
             delete((void*)logToFile);
@@ -1340,7 +1340,7 @@ internal partial class Module1
     internal static unsafe void* LoaderDelete(PatCfgr.TLoader* loader, uint flags)
     {
         void* result;
-        apb(loader);
+        LoaderDestroy(loader);
         if ((flags & 1u) != 0u)
         {
             delete((void*)loader);
@@ -1350,41 +1350,41 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe uint VectorMaxSize(std.cj* vector)
+    internal static unsafe uint VectorMaxSize(std.vector* vector)
     {
         uint maxSize;
-        maxSize = AllocatorMaxSize((std.df*)((nint)vector + 8));
+        maxSize = AllocatorMaxSize((std.allocator*)((nint)vector + 8));
         return maxSize;
     }
 
-    internal static unsafe void VectorDestroyRange(std.cj* vector, de* _First, de* _Last)
+    internal static unsafe void VectorDestroyRange(std.vector* vector, IntPtrRoot* _First, IntPtrRoot* _Last)
     {
-        anb(_First, _Last, (std.df*)((nint)vector + 8));
+        DestroyRange(_First, _Last, (std.allocator*)((nint)vector + 8));
     }
 
-    internal static unsafe void AllocatorDeallocate(std.df* allocator, de* _Ptr, uint __unnamed001)
+    internal static unsafe void AllocatorDeallocate(std.allocator* allocator, IntPtrRoot* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe de* AllocatorAllocate(std.df* allocator, uint _Count)
+    internal static unsafe IntPtrRoot* AllocatorAllocate(std.allocator* allocator, uint _Count)
     {
-        de* block;
-        block = anh(_Count, System.Convert.ToUInt32(0));
-        // The second argument of 0 is passed to anh for every request, and the element count is
+        IntPtrRoot* block;
+        block = AllocateRoots(_Count, System.Convert.ToUInt32(0));
+        // The second argument of 0 is passed to AllocateRoots for every request, and the element count is
         // passed unchanged.
         return block;
     }
 
-    internal static unsafe void AuxAllocatorDeallocate(std.di* allocator, std._Aux_cont* _Ptr, uint __unnamed001)
+    internal static unsafe void AuxAllocatorDeallocate(std._Aux_allocator* allocator, std._Aux_cont* _Ptr, uint __unnamed001)
     {
         delete((void*)_Ptr);
     }
 
-    internal static unsafe std.cy* ConstIteratorInit(std.cy* iterator, de* _Ptr, std._Container_base_aux* _Pvector)
+    internal static unsafe std._Vector_const_iterator* ConstIteratorInit(std._Vector_const_iterator* iterator, IntPtrRoot* _Ptr, std._Container_base_aux* _Pvector)
     {
-        std.cy* result;
-        IteratorBaseTypeInit((std.dj*)iterator);
+        std._Vector_const_iterator* result;
+        IteratorBaseTypeInit((std._Iterator_base_type*)iterator);
         // The pointer must lie within [first, last] of the owning vector. One past the last
         // element is allowed so that end iterators can be built, and a null vector is rejected.
         if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -1398,7 +1398,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int IteratorDifference(std.cy* iterator, std.cy* _Right)
+    internal static unsafe int IteratorDifference(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
         int difference;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator) || !IteratorSameContainer((std._Iterator_base_aux*)iterator, (std._Iterator_base_aux*)_Right))
@@ -1411,19 +1411,19 @@ internal partial class Module1
         return difference;
     }
 
-    internal static unsafe std.dj* IteratorBaseTypeInit(std.dj* iterator)
+    internal static unsafe std._Iterator_base_type* IteratorBaseTypeInit(std._Iterator_base_type* iterator)
     {
-        IteratorAuxInit((std.dk*)iterator);
+        IteratorAuxInit((std._Iterator_aux*)iterator);
         return iterator;
     }
 
-    internal static unsafe std.dk* IteratorAuxInit(std.dk* iterator)
+    internal static unsafe std._Iterator_aux* IteratorAuxInit(std._Iterator_aux* iterator)
     {
         IteratorBaseInit((std._Iterator_base_aux*)iterator);
         return iterator;
     }
 
-    internal static unsafe uint AllocatorMaxSize(std.df* allocator)
+    internal static unsafe uint AllocatorMaxSize(std.allocator* allocator)
     {
         uint count;
         uint maxSize;
@@ -1435,24 +1435,24 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std._Aux_cont* AuxAllocatorAllocate(std.di* allocator, uint _Count)
+    internal static unsafe std._Aux_cont* AuxAllocatorAllocate(std._Aux_allocator* allocator, uint _Count)
     {
         std._Aux_cont* block;
-        block = ani(_Count, System.Convert.ToUInt32(0));
+        block = AllocateAuxConts(_Count, System.Convert.ToUInt32(0));
         return block;
     }
 
-    internal static unsafe std.dd* VectorIteratorAdvance(std.dd* iterator, int _Off)
+    internal static unsafe std._Vector_iterator* VectorIteratorAdvance(std._Vector_iterator* iterator, int _Off)
     {
-        std.dd* result;
-        ConstIteratorAdvance((std.cy*)iterator, _Off);
+        std._Vector_iterator* result;
+        ConstIteratorAdvance((std._Vector_const_iterator*)iterator, _Off);
         result = iterator;
         return result;
     }
 
-    internal static unsafe std.cy* ConstIteratorAdvance(std.cy* iterator, int _Off)
+    internal static unsafe std._Vector_const_iterator* ConstIteratorAdvance(std._Vector_const_iterator* iterator, int _Off)
     {
-        std.cy* result;
+        std._Vector_const_iterator* result;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1460,7 +1460,7 @@ internal partial class Module1
 
         // The new position, current + _Off * 4, must stay within [first, last]. For example, _Off
         // = -2 from 0x1008 reaches 0x1000, which is allowed only if 0x1000 is the first element.
-        if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (uint)(*(int*)((nint)aku((std._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (uint)(*(int*)((nint)aku((std._Iterator_base_aux*)iterator) + 12)))
+        if ((uint)(*(int*)((nint)iterator + 4) + _Off * 4) > (uint)(*(int*)((nint)IteratorGetContainer((std._Iterator_base_aux*)iterator) + 16)) || (uint)(*(int*)((nint)iterator + 4) + _Off * 4) < (uint)(*(int*)((nint)IteratorGetContainer((std._Iterator_base_aux*)iterator) + 12)))
         {
             _invalid_parameter_noinfo();
         }
@@ -1470,71 +1470,71 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe de* VectorUmove(std.cj* vector, de* _First, de* _Last, de* _Ptr)
+    internal static unsafe IntPtrRoot* VectorUmove(std.vector* vector, IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Ptr)
     {
-        de* end;
-        end = ano(_First, _Last, _Ptr, (std.df*)((nint)vector + 8));
+        IntPtrRoot* end;
+        end = UninitializedMove(_First, _Last, _Ptr, (std.allocator*)((nint)vector + 8));
         return end;
     }
 
-    internal static unsafe std.di* AuxAllocatorInit(std.di* allocator, std.df* other)
+    internal static unsafe std._Aux_allocator* AuxAllocatorInit(std._Aux_allocator* allocator, std.allocator* other)
     {
         return allocator;
     }
 
-    internal static unsafe de* CheckedBase(de** _It)
+    internal static unsafe IntPtrRoot* CheckedBase(IntPtrRoot** _It)
     {
-        de* result;
+        IntPtrRoot* result;
         result = CheckedBase(_It, default(std._Unchanged_checked_iterator_base_type_tag));
         return result;
     }
 
-    internal static unsafe std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* tag, de** first, de** last)
+    internal static unsafe std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* tag, IntPtrRoot** first, IntPtrRoot** last)
     {
         std.random_access_iterator_tag* result;
         result = tag;
         return result;
     }
 
-    internal static unsafe std._Nonscalar_ptr_iterator_tag PointerCategory(de** first, de** last)
+    internal static unsafe std._Nonscalar_ptr_iterator_tag PointerCategory(IntPtrRoot** first, IntPtrRoot** last)
     {
         return default(std._Nonscalar_ptr_iterator_tag);
     }
 
-    internal static unsafe void DestroyRange(de* _First, de* _Last, std.df* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
+    internal static unsafe void DestroyRange(IntPtrRoot* _First, IntPtrRoot* _Last, std.allocator* _Al, std._Nonscalar_ptr_iterator_tag __unnamed003)
     {
-        for (; (nint)_First != (nint)_Last; _First = (de*)((nint)_First + 4))
+        for (; (nint)_First != (nint)_Last; _First = (IntPtrRoot*)((nint)_First + 4))
         {
             AllocatorDestroy(_Al, _First);
         }
     }
 
-    internal static unsafe void FillRange(de* _First, de* _Last, de* _Val)
+    internal static unsafe void FillRange(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Val)
     {
-        for (; (nint)_First != (nint)_Last; _First = (de*)((nint)_First + 4))
+        for (; (nint)_First != (nint)_Last; _First = (IntPtrRoot*)((nint)_First + 4))
         {
             IntPtrRootAssign(_First, _Val);
         }
     }
 
-    internal static unsafe std._Undefined_move_tag MoveCategory(de** iterator)
+    internal static unsafe std._Undefined_move_tag MoveCategory(IntPtrRoot** iterator)
     {
         return default(std._Undefined_move_tag);
     }
 
-    internal static unsafe void AllocatorConstruct(std.df* allocator, de* _Ptr, de* _Val)
+    internal static unsafe void AllocatorConstruct(std.allocator* allocator, IntPtrRoot* _Ptr, IntPtrRoot* _Val)
     {
-        aoa(_Ptr, _Val);
+        ConstructRoot(_Ptr, _Val);
     }
 
-    internal static unsafe void AllocatorDestroy(std.df* allocator, de* _Ptr)
+    internal static unsafe void AllocatorDestroy(std.allocator* allocator, IntPtrRoot* _Ptr)
     {
         DestroyRoot(_Ptr);
     }
 
-    internal static unsafe de* IntPtrRootAssign(de* root, de* other)
+    internal static unsafe IntPtrRoot* IntPtrRootAssign(IntPtrRoot* root, IntPtrRoot* other)
     {
-        de* result;
+        IntPtrRoot* result;
         System.IntPtr pointer;
         nint value;
         System.Runtime.InteropServices.GCHandle handle;
@@ -1548,7 +1548,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe std.db* WideIteratorDecrement(std.db* iterator)
+    internal static unsafe std._String_const_iterator* WideIteratorDecrement(std._String_const_iterator* iterator)
     {
         // -4 in the container slot marks an iterator that skips all checks. Any other iterator
         // must be bound and must be past the start of the string data before it can step back.
@@ -1559,7 +1559,7 @@ internal partial class Module1
                 _invalid_parameter_noinfo();
             }
 
-            if (!((uint)(*(int*)((nint)iterator + 4)) > (nuint)(nint)WideStringData((std.aq*)*(int*)iterator)))
+            if (!((uint)(*(int*)((nint)iterator + 4)) > (nuint)(nint)WideStringData((std.wstring*)*(int*)iterator)))
             {
                 _invalid_parameter_noinfo();
             }
@@ -1569,16 +1569,16 @@ internal partial class Module1
         return iterator;
     }
 
-    internal static unsafe de* CheckedBase(de** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
+    internal static unsafe IntPtrRoot* CheckedBase(IntPtrRoot** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
-        de* result;
-        result = (de*)*(int*)_It;
+        IntPtrRoot* result;
+        result = (IntPtrRoot*)*(int*)_It;
         return result;
     }
 
-    internal static unsafe de* CopyRange(de* _First, de* _Last, de* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static unsafe IntPtrRoot* CopyRange(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
-        for (; (nint)_First != (nint)_Last; _Dest = (de*)((nint)_Dest + 4), _First = (de*)((nint)_First + 4))
+        for (; (nint)_First != (nint)_Last; _Dest = (IntPtrRoot*)((nint)_Dest + 4), _First = (IntPtrRoot*)((nint)_First + 4))
         {
             IntPtrRootAssign(_Dest, _First);
         }
@@ -1586,21 +1586,21 @@ internal partial class Module1
         return _Dest;
     }
 
-    internal static unsafe de* UninitializedMove(de* _First, de* _Last, de* _Dest, std.df* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static unsafe IntPtrRoot* UninitializedMove(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.allocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
-        de* end;
-        end = aod(_First, _Last, _Dest, _Al);
+        IntPtrRoot* end;
+        end = UninitMove(_First, _Last, _Dest, _Al);
         return end;
     }
 
-    internal static unsafe void DestroyRoot(de* _Ptr)
+    internal static unsafe void DestroyRoot(IntPtrRoot* _Ptr)
     {
         // A flags value of 0 releases the handle but leaves the root's own memory to its
         // container.
         RootDelete(_Ptr, System.Convert.ToUInt32(0));
     }
 
-    internal static unsafe void* RootDelete(de* root, uint flags)
+    internal static unsafe void* RootDelete(IntPtrRoot* root, uint flags)
     {
         void* result;
         IntPtrRootFree(root);
@@ -1615,14 +1615,14 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe de* CopyBackward(de* _First, de* _Last, de* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
+    internal static unsafe IntPtrRoot* CopyBackward(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
         // The copy runs from the end toward the start, so overlapping ranges where the destination
         // lies above the source are copied without overwriting unread elements.
         while ((nint)_First != (nint)_Last)
         {
-            _Last = (de*)((nint)_Last - 4);
-            _Dest = (de*)((nint)_Dest - 4);
+            _Last = (IntPtrRoot*)((nint)_Last - 4);
+            _Dest = (IntPtrRoot*)((nint)_Dest - 4);
             IntPtrRootAssign(_Dest, _Last);
         }
 
@@ -1631,17 +1631,17 @@ internal partial class Module1
 
     internal static unsafe void DscHelperDestroy(Oblelin.PatCfgrManaged.TDscHlp* helper)
     {
-        aom((Oblelin.PatCfgrManaged.dp*)helper);
+        DscModuleHelperDestroy((Oblelin.PatCfgrManaged.TDscModuleHlp*)helper);
     }
 
     internal static unsafe void OblelinSetLibHandle(HINSTANCE__* libHandle)
     {
-        aez = libHandle;
+        oblelinLibHandle = libHandle;
     }
 
     internal static unsafe void LoggerHelperDestroy(Oblelin.PatCfgrManaged.TLoggerHlp* helper)
     {
-        aou((Oblelin.PatCfgrManaged.dw*)helper);
+        LoggerModuleHelperDestroy((Oblelin.PatCfgrManaged.TLoggerModuleHlp*)helper);
     }
 
     internal static int main()
@@ -1745,28 +1745,28 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool LoadFromPath(Oblelin.PatCfgrManaged.dp* loader, uint* error, std.aq* msg)
+    internal static unsafe bool LoadFromPath(Oblelin.PatCfgrManaged.TDscModuleHlp* loader, uint* error, std.wstring* msg)
     {
         bool loaded;
         // The path is the wide string stored 104 bytes into the loader.
-        loaded = LoadModule((Oblelin.PatCfgrManaged.ap*)loader, WideStringCStr((std.aq*)((nint)loader + 104)), error, msg);
+        loaded = LoadModule((Oblelin.PatCfgrManaged.TModuleHlp*)loader, WideStringCStr((std.wstring*)((nint)loader + 104)), error, msg);
         return loaded;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool CreateInstance(Oblelin.PatCfgrManaged.dp* loader, Oblelin.ILogger* logger, uint* error)
+    internal static unsafe bool CreateInstance(Oblelin.PatCfgrManaged.TDscModuleHlp* loader, Oblelin.ILogger* logger, uint* error)
     {
         bool created;
         // The interface id is read from +132 of the loader and a 64-bit value from +152.
-        created = apk(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
+        created = DscModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
         return created;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool CreateLogger(Oblelin.PatCfgrManaged.dw* loader, Oblelin.ILogger* logger, uint* error)
+    internal static unsafe bool CreateLogger(Oblelin.PatCfgrManaged.TLoggerModuleHlp* loader, Oblelin.ILogger* logger, uint* error)
     {
         bool created;
-        created = apl(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
+        created = LoggerModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
         return created;
     }
 
@@ -1788,12 +1788,12 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool LoadModule(Oblelin.PatCfgrManaged.ap* loader, char* fileName, uint* error, std.aq* msg)
+    internal static unsafe bool LoadModule(Oblelin.PatCfgrManaged.TModuleHlp* loader, char* fileName, uint* error, std.wstring* msg)
     {
         bool loaded;
-        // A null name gives the handle of the running executable, which is passed to apo together
+        // A null name gives the handle of the running executable, which is passed to LoadModuleFrom together
         // with the file name.
-        loaded = apo(loader, GetModuleHandleW(null), fileName, error, msg);
+        loaded = LoadModuleFrom(loader, GetModuleHandleW(null), fileName, error, msg);
         return loaded;
     }
 
@@ -1804,20 +1804,20 @@ internal partial class Module1
         return length;
     }
 
-    internal static unsafe char* WideIteratorDereference(std.ed* iterator)
+    internal static unsafe char* WideIteratorDereference(std._String_iterator* iterator)
     {
         char* character;
-        character = anv((std.db*)iterator);
+        character = WideConstIteratorDereference((std._String_const_iterator*)iterator);
         return character;
     }
 
-    internal static unsafe std.ed* WideIteratorPredecrement(std.ed* iterator)
+    internal static unsafe std._String_iterator* WideIteratorPredecrement(std._String_iterator* iterator)
     {
-        WideIteratorDecrement((std.db*)iterator);
+        WideIteratorDecrement((std._String_const_iterator*)iterator);
         return iterator;
     }
 
-    internal static unsafe void TrimAtLineBreak(Oblelin.PatCfgrManaged.ap* loader, char* str)
+    internal static unsafe void TrimAtLineBreak(Oblelin.PatCfgrManaged.TModuleHlp* loader, char* str)
     {
         char* current;
         current = str;

@@ -10,7 +10,7 @@ namespace std
 		/// </summary>
 		public static unsafe void CopyBlock(NativeBlock* target, NativeBlock* source)
 		{
-			Module1.amb(target, source);
+			Module1.NativeBlockCopy(target, source);
 		}
 	}
 }

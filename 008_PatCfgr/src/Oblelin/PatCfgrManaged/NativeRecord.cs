@@ -14,12 +14,12 @@ namespace Oblelin.PatCfgrManaged
 	{
 		public static unsafe void CopyValue(NativeRecord* target, NativeRecord* source)
 		{
-			Module1.aqq(target, source);
+			Module1.NativeRecordCopy(target, source);
 		}
 
 		public static unsafe void Destroy(NativeRecord* target)
 		{
-			Module1.ald(target);
+			Module1.NativeRecordDestroy(target);
 		}
 	}
 }
