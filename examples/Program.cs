@@ -19,7 +19,7 @@ static class Program
         return 2;
     }
 
-    // T1: fill a Localization and print its texts.
+    // Fill a Localization and print its texts.
     static int Torri()
     {
         var loc = new TorriRia.Localization { HeaderText = "Face attributes", GroupBoxText = "Attributes",
@@ -29,7 +29,7 @@ static class Program
         return 0;
     }
 
-    // R1/R2: register a client for the server at URL and print what it answers for the image.
+    // Register a client for the server at URL and print what it answers for the image.
     static int Part(string[] args)
     {
         Executer.Register(1, args[1], null, 0, 3600);
@@ -39,7 +39,7 @@ static class Program
         return reply != null ? 0 : 1;
     }
 
-    // H1: print this machine's name as TWMIInfo reads it through WMI.
+    // Print this machine's name as TWMIInfo reads it through WMI.
     static int Hw()
     {
         using (var wmi = new Oblelin.HwPlatformInfoManaged.TWMIInfo())
@@ -47,7 +47,7 @@ static class Program
         return 0;
     }
 
-    // C1: check a container code and print the engine's confidence, valid and result figures.
+    // Check a container code and print the engine's confidence, valid and result figures.
     static int Cm(string[] args)
     {
         using (var accr = new cm.cmAccr())
@@ -61,7 +61,7 @@ static class Program
         }
     }
 
-    // O2: translate a small form from Examples.LANGUAGE.lng (beside Examples.exe) and print its texts.
+    // Translate a small form from Examples.LANGUAGE.lng (beside Examples.exe) and print its texts.
     static int Oblelin(string[] args)
     {
         using (var local = new dNet.TFormLocal())

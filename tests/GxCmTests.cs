@@ -16,7 +16,7 @@ public class GxCmTests
     [Theory]
     [InlineData("gx")]
     [InlineData("cm")]
-    public void G1_MakeStringArray(string part)
+    public void MakeStringArray(string part)
     {
         Assert.Equal(new[] { "ab", "cd" }, MakeStringArray(part, "ab\ncd\n"));
         Assert.Equal(new[] { "ab", "", "cd" }, MakeStringArray(part, "ab\r\n\r\ncd"));
@@ -27,7 +27,7 @@ public class GxCmTests
     [Theory]
     [InlineData("gx")]
     [InlineData("cm")]
-    public unsafe void G1_PutGStringArrayTurnsNullEntryIntoEmptyString(string part)
+    public unsafe void PutGStringArrayTurnsNullEntryIntoEmptyString(string part)
     {
         IntPtr text = Marshal.StringToHGlobalUni("Контейнер");
         IntPtr array = Marshal.AllocHGlobal(2 * IntPtr.Size);
@@ -46,7 +46,7 @@ public class GxCmTests
     }
 
     [Fact]
-    public void G2_Fxvd4DtorReleasesTheHandleOnce()
+    public void Fxvd4DtorReleasesTheHandleOnce()
     {
         var fxvd4 = new gxlib::gx.Fxvd4();
         fxvd4._handle.handle = 7;
@@ -58,7 +58,7 @@ public class GxCmTests
     }
 
     [Fact]
-    public void C1_CheckCodeAndReadResult()
+    public void CheckCodeAndReadResult()
     {
         var accr = new cm.cmAccr();
         Assert.True(((gxlib::gx.gxHandle)accr).IsValid());

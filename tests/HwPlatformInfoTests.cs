@@ -15,7 +15,7 @@ public class HwPlatformInfoTests
     }
 
     [Fact]
-    public void H1_ComputerNameThroughWmiAndDisposeReleasesLoggerOnce()
+    public void ComputerNameThroughWmiAndDisposeReleasesLoggerOnce()
     {
         var wmi = new TWMIInfo();
         Assert.Equal(Environment.MachineName, wmi.GetComputerName());

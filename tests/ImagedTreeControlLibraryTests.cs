@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using ImagedTreeControlLibrary;
 using Xunit;
 
-// Only ForeignParser.Parse loads under Mono: ImagedNodeInfo holds WPF types (I1-I3 and Convert are
-// followed through the code, not run).
+// Only ForeignParser.Parse loads under Mono: ImagedNodeInfo holds WPF types (building, checking and
+// filtering a tree, and Convert, are followed through the code, not run).
 public class ImagedTreeControlLibraryTests
 {
     [Fact]
-    public void I4_ParseReadsForeignString()
+    public void ParseReadsForeignString()
     {
         List<NodeState> states = new ForeignParser().Parse("(0,A,mixed)( A , A1 , on )\n(A,A2,off,disabled,hidden)", 0);
         Assert.Equal(3, states.Count);
@@ -25,7 +25,7 @@ public class ImagedTreeControlLibraryTests
     }
 
     [Fact]
-    public void I4_ParseSkipsFilterPairsAndReadsFlagsOnlyAfterState()
+    public void ParseSkipsFilterPairsAndReadsFlagsOnlyAfterState()
     {
         List<NodeState> states = new ForeignParser().Parse("(A,0)(A,B)(disabled,hidden,on)", 0);
         NodeState state = Assert.Single(states);

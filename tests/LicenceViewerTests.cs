@@ -27,14 +27,14 @@ public class LicenceViewerTests
     [InlineData("1", "4", "0", "01-0-2000 00:00", "01-0-2001 00:00", "TrialDaysExpired")]
     [InlineData("1", "4", "0", "01-0-2000", "01-0-2099", "None")]
     [InlineData("1", "9", "0", "", "", "None")]
-    public void L5_FeatStateOfEveryPeriod(string on, string which, string duration, string start, string finish, string state)
+    public void FeatStateOfEveryPeriod(string on, string which, string duration, string start, string finish, string state)
     {
         var feature = new Feature(FeatureXml("1", on, which, duration, start, finish));
         Assert.Equal(state, FeatHelper.GetFeatState(feature).ToString());
     }
 
     [Fact]
-    public void L1_FixMonthShiftsTheSecondToken()
+    public void FixMonthShiftsTheSecondToken()
     {
         var feature = new Feature(FeatureXml("1", "1", "4", "0", "05-2-2024 14:30", "31-11-2099 23:59"));
         Assert.Equal("05-03-2024 14:30", feature.Start);
@@ -43,7 +43,7 @@ public class LicenceViewerTests
     }
 
     [Fact]
-    public void L1_ProductsSortedAndRepeatedFeatureIdKeepsTheFirst()
+    public void ProductsSortedAndRepeatedFeatureIdKeepsTheFirst()
     {
         var key = new Key(XElement.Parse(
             "<Key Id='1' SerieId='1' SerieName='S'><Product Name='B'/>" +
@@ -56,7 +56,7 @@ public class LicenceViewerTests
     }
 
     [Fact]
-    public void L1_KeyComparerOrdersBySerieName()
+    public void KeyComparerOrdersBySerieName()
     {
         Func<string, Key> key = name => new Key(new XElement("Key", new XAttribute("Id", "1"), new XAttribute("SerieId", "1"), new XAttribute("SerieName", name)));
         var comparer = new KeyComparer();
@@ -70,7 +70,7 @@ public class LicenceViewerTests
     [InlineData("keys.xml", false)]
     [InlineData("/tmp/keys.txt", false)]
     [InlineData("/tmp/.xml", false)]
-    public void L4_PathHelperAcceptsOnlyFullXmlPaths(string path, bool valid)
+    public void PathHelperAcceptsOnlyFullXmlPaths(string path, bool valid)
     {
         Assert.Equal(valid, PathHelper.IsValidFilePath(path, ".xml"));
     }
@@ -78,7 +78,7 @@ public class LicenceViewerTests
     // HaspService reads the key through stubs/BravoTix.HaspFeatureSelector.c, which answers with
     // the file that BRAVOTIX_HASP_INFO names, and the catalogue features.1.xml beside the program.
     [Fact]
-    public void L4_HaspFileWriterWritesKeyDataWithTexts()
+    public void HaspFileWriterWritesKeyDataWithTexts()
     {
         string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         Directory.CreateDirectory(dir);

@@ -26,7 +26,7 @@ public class OblelinFormTests
     }
 
     [Fact]
-    public void O1_SetFormCfgClampsIntoScreen()
+    public void SetFormCfgClampsIntoScreen()
     {
         Size screen = SystemInformation.VirtualScreen.Size;
         var cfg = new TFormCfg("Main");
@@ -51,7 +51,7 @@ public class OblelinFormTests
     }
 
     [Fact]
-    public void O1_FixedBorderKeepsSavedFrame()
+    public void FixedBorderKeepsSavedFrame()
     {
         // SetFormCfg's own example: saved 316x239 outer, 300x200 client; current client 320x240.
         var cfg = new TFormCfg();
@@ -67,7 +67,7 @@ public class OblelinFormTests
     }
 
     [Fact]
-    public void O1_CheckFormPositionOnlyAfterSave()
+    public void CheckFormPositionOnlyAfterSave()
     {
         var cfg = new TFormCfg();
         using (var form = new Form { StartPosition = FormStartPosition.Manual, Size = new Size(200, 100) })
@@ -111,7 +111,7 @@ public class OblelinFormTests
     }
 
     [Fact]
-    public void O2_TranslatesFormFromLanguageFile()
+    public void TranslatesFormFromLanguageFile()
     {
         string font = FontFamily.GenericMonospace.Name;
         WriteLanguage("English", "; test\n[Common]\nFontName=" + font + "\n[TestForm]\nTestForm = Form title\nbtGo=Go\r\n" +
@@ -209,7 +209,7 @@ public class OblelinFormTests
     }
 
     [Fact]
-    public void O3_ClickBlinkMemoryStream()
+    public void ClickBlinkMemoryStream()
     {
         using (var form = new Form())
         using (var button = new Button())
@@ -238,7 +238,7 @@ public class OblelinFormTests
 public class OblelinNativeTests
 {
     [Fact]
-    public unsafe void O3_StringConvertorAssignsAndCopies()
+    public unsafe void StringConvertorAssignsAndCopies()
     {
         var convertor = new OblelinLib::dNet.StringConvertor("Пуск");
         sbyte* narrow = convertor.NativeCharPtr;
@@ -272,7 +272,7 @@ public class OblelinNativeTests
     }
 
     [Fact]
-    public unsafe void O4_LoadByPathOrParentRejectUnload()
+    public unsafe void LoadByPathOrParentRejectUnload()
     {
         uint error = 0;
         using (var parent = new Parent())
@@ -304,7 +304,7 @@ public class OblelinNativeTests
     }
 
     [Fact]
-    public unsafe void O4_WrappersReleaseOnce()
+    public unsafe void WrappersReleaseOnce()
     {
         var guid = new GuidHandle((_GUID*)Marshal.AllocHGlobal(16).ToPointer());
         var buffer = new NativeBuffer();

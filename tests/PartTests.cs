@@ -14,7 +14,7 @@ public class PartTests
     }
 
     [Fact]
-    public unsafe void R1_RegisterInstCountDestroy()
+    public unsafe void RegisterInstCountDestroy()
     {
         Executer.Register(101, "http://127.0.0.1:1/", null, 0, 60);
         Executer.Register(102, "http://127.0.0.1:1/", "http://127.0.0.1:2/", 1, 60);
@@ -31,7 +31,7 @@ public class PartTests
     }
 
     [Fact]
-    public void R2_ExecuteAndExecuteMmrAgainstServer()
+    public void ExecuteAndExecuteMmrAgainstServer()
     {
         int port = FreePort();
         string url = "http://127.0.0.1:" + port + "/";
@@ -49,7 +49,7 @@ public class PartTests
     }
 
     [Fact]
-    public void R3_LicenceCheckOncePerInterval()
+    public void LicenceCheckOncePerInterval()
     {
         using (var ex = new Executer("http://127.0.0.1:1/", null, 0, 3600))
         {

@@ -140,7 +140,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P1_StartShowsPatternLibraryAndReadyStatus()
+    public void StartShowsPatternLibraryAndReadyStatus()
     {
         Start(SampleFile);
         Assert.True(Main.Visible);
@@ -152,7 +152,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P1_MissingPatternLibraryShowsStatusWarning()
+    public void MissingPatternLibraryShowsStatusWarning()
     {
         string library = Path.Combine(Folder, TManager.PatFileName);
         File.Move(library, library + ".away");
@@ -169,7 +169,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P2_OpenFileAndHistory()
+    public void OpenFileAndHistory()
     {
         string other = Path.Combine(Work, "b.cfg"), gone = Path.Combine(Work, "gone.cfg");
         File.WriteAllText(other, "Configurations\n\tBaltic\n\t\t40\n");
@@ -200,7 +200,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P3_P4_SelectActivateDeactivate()
+    public void SelectActivateDeactivate()
     {
         Start(SampleFile);
         Assert.Equal(new[] { 1, 2, 20 }, Active);
@@ -242,7 +242,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P5_SaveAndDeleteNamedConfiguration()
+    public void SaveAndDeleteNamedConfiguration()
     {
         Start(SampleFile);
         Get<TreeView>("hpTree").SelectedNode = Country("KZ");
@@ -266,7 +266,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P6_SaveKeepsOldFileAndSaveAsSwitchesToNewFile()
+    public void SaveKeepsOldFileAndSaveAsSwitchesToNewFile()
     {
         string original = File.ReadAllText(SampleFile), other = Path.Combine(Work, "b.cfg");
         Start(SampleFile);
@@ -287,7 +287,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P6_UnsavedChangesAreAskedAbout()
+    public void UnsavedChangesAreAskedAbout()
     {
         // Yes on closing a new file, then its save-as dialog cancelled: the form stays open.
         Start(string.Empty);
@@ -321,7 +321,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P7_BinaryExportOfActivePatterns()
+    public void BinaryExportOfActivePatterns()
     {
         string bin = Path.Combine(Work, "act.bin");
         Start(SampleFile);
@@ -342,7 +342,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P8_LanguageSwitchesTextsAndPatternNames()
+    public void LanguageSwitchesTextsAndPatternNames()
     {
         Start(SampleFile);
         ToolStripMenuItem language = Get<ToolStripMenuItem>("miLanguage");
@@ -358,7 +358,7 @@ public class PatCfgrTests : IDisposable
     }
 
     [Fact]
-    public void P9_SettingsSurviveRestart()
+    public void SettingsSurviveRestart()
     {
         Start(SampleFile);
         Get<ComboBox>("cbbCfg").SelectedIndex = 1;
