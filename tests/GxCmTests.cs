@@ -16,7 +16,7 @@ public class GxCmTests
     [Theory]
     [InlineData("gx")]
     [InlineData("cm")]
-    public void MakeStringArray(string part)
+    public void MakeStringArraySplitsAtLineBreaks(string part)
     {
         Assert.Equal(new[] { "ab", "cd" }, MakeStringArray(part, "ab\ncd\n"));
         Assert.Equal(new[] { "ab", "", "cd" }, MakeStringArray(part, "ab\r\n\r\ncd"));
