@@ -81,7 +81,7 @@ namespace PatCfgr
 		private string LastCfgName;
 		private string PatPath;
 
-		private string[] szStatMsg = new string[9];
+		private string[] szStatMsg = new string[(int)TStatusState.Last];
 		private string[] szCommonMsg = new string[6];
 		private unsafe Oblelin.IDscTree* CfgTree = null;
 		private unsafe Oblelin.IDscTree* CurPatCfgs = null;
@@ -1116,15 +1116,15 @@ namespace PatCfgr
 
 			Ctrls.Local.Section("Common");
 
-			szStatMsg[0] = Ctrls.Local.Key("FormStatusFind",  "Find");
-			szStatMsg[1] = Ctrls.Local.Key("FormStatusLoad",  "Load");
-			szStatMsg[2] = Ctrls.Local.Key("FormStatusReady", "Ready");
-			szStatMsg[3] = Ctrls.Local.Key("FormStatusEntry", "Entry");
-			szStatMsg[4] = Ctrls.Local.Key("FormStatusError", "Error");
-			szStatMsg[5] = Ctrls.Local.Key("FormStatusSave",  "Save");
-			szStatMsg[6] = Ctrls.Local.Key("FormStatusUpdate","Update");
-			szStatMsg[7] = Ctrls.Local.Key("Warning",         "Warning");
-			szStatMsg[8] = Ctrls.Local.Key("Attention",       "Attention");
+			szStatMsg[(int)TStatusState.Find] = Ctrls.Local.Key("FormStatusFind",  "Find");
+			szStatMsg[(int)TStatusState.Load] = Ctrls.Local.Key("FormStatusLoad",  "Load");
+			szStatMsg[(int)TStatusState.Ready] = Ctrls.Local.Key("FormStatusReady", "Ready");
+			szStatMsg[(int)TStatusState.Entry] = Ctrls.Local.Key("FormStatusEntry", "Entry");
+			szStatMsg[(int)TStatusState.Error] = Ctrls.Local.Key("FormStatusError", "Error");
+			szStatMsg[(int)TStatusState.Save] = Ctrls.Local.Key("FormStatusSave",  "Save");
+			szStatMsg[(int)TStatusState.Update] = Ctrls.Local.Key("FormStatusUpdate","Update");
+			szStatMsg[(int)TStatusState.Warning] = Ctrls.Local.Key("Warning",         "Warning");
+			szStatMsg[(int)TStatusState.Attention] = Ctrls.Local.Key("Attention",       "Attention");
 
 			
 		}
@@ -1190,24 +1190,24 @@ namespace PatCfgr
 				// StatImg indices follow the key names set in InitializeComponent: 0 Ready, 1
 				// Load, 2 Edit, 3 Error, 4 Warn.
 				case TStatusState.Load  :	sbLabel1.Image = StatImg.Images[1];
-											sbLabel1.Text = szStatMsg[1];
+											sbLabel1.Text = szStatMsg[(int)TStatusState.Load];
 											sbLabel2.ForeColor = System.Drawing.SystemColors.WindowText;
 											break;
 				case TStatusState.Ready :	sbLabel1.Image = StatImg.Images[0];
-											sbLabel1.Text = szStatMsg[2];
+											sbLabel1.Text = szStatMsg[(int)TStatusState.Ready];
 											sbLabel2.ForeColor = System.Drawing.SystemColors.WindowText;
 											break;
 				case TStatusState.Save  :	sbLabel1.Image = StatImg.Images[2];
-											sbLabel1.Text = szStatMsg[5];
+											sbLabel1.Text = szStatMsg[(int)TStatusState.Save];
 											sbLabel2.ForeColor = System.Drawing.SystemColors.WindowText;
 											break;
 				case TStatusState.Warning:	sbLabel1.Image = StatImg.Images[4];
-											sbLabel1.Text = szStatMsg[7];
+											sbLabel1.Text = szStatMsg[(int)TStatusState.Warning];
 											sbLabel2.ForeColor = Color.Maroon;
 											break;
 				// Error and every state without its own case share the error icon and text.
 				default                 :	sbLabel1.Image = StatImg.Images[3];
-											sbLabel1.Text = szStatMsg[4];
+											sbLabel1.Text = szStatMsg[(int)TStatusState.Error];
 											sbLabel2.ForeColor = Color.Maroon;
 											break;
 			}
@@ -1296,7 +1296,7 @@ namespace PatCfgr
 			if(File.Exists(fileName) == false)
 			{
 				str = String.Format(szCommonMsg[4], fileName);
-				if(MessageBox.Show(str, szStatMsg[8],
+				if(MessageBox.Show(str, szStatMsg[(int)TStatusState.Attention],
 					MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
 					RemoveItemFromHistory(fileName);
 				return;
@@ -1331,7 +1331,7 @@ namespace PatCfgr
 			{
 				if(bDataChanged == true)
 				{
-					switch(MessageBox.Show(szCommonMsg[5], szStatMsg[8],
+					switch(MessageBox.Show(szCommonMsg[5], szStatMsg[(int)TStatusState.Attention],
 						MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
 					{
 						// Saving to LastFileName falls back to save-as when no file name is known.
