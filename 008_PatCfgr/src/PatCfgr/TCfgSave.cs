@@ -36,14 +36,14 @@ namespace PatCfgr
 		private Container components;
 
 		/// <summary>
-		/// If anything in the try throws, flag stays false and the finally disposes the partly
+		/// If anything in the try throws, constructed stays false and the finally disposes the partly
 		/// built form before the exception propagates.
 		/// </summary>
 		public unsafe TCfgSave(TFormCtrls ctrls, TManager mng, Form owner, Oblelin.ConfigSet* ct, TStrResult dst)
 		{
 			this.Ctrls = ctrls;
 			this.Mng = mng;
-			bool flag = false;
+			bool constructed = false;
 			try
 			{
 				this.InitializeComponent();
@@ -51,11 +51,11 @@ namespace PatCfgr
 				this.Cfgs = ct;
 				this.Dst = dst;
 				this.Ctrls.Attach(this, this.components, this.Mng.Local);
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -70,18 +70,13 @@ namespace PatCfgr
 			this.Ctrls.Detach();
 			if (this.components != null)
 			{
-				IDisposable disposable = this.components;
-				if (disposable != null)
-				{
-					disposable.Dispose();
-				}
+				this.components.Dispose();
 			}
 		}
 
 		private void OnCfgChanged()
 		{
 			string text = null;
-			text = null;
 			// SelectedIndex is -1 when nothing is selected, and the name box is then cleared.
 			if (this.lsbCfgs.SelectedIndex != -1)
 			{
@@ -123,49 +118,39 @@ namespace PatCfgr
 			this.lsbCfgs.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.lsbCfgs.Enabled = false;
 			this.lsbCfgs.FormattingEnabled = true;
-			System.Drawing.Point point = new Point(5, 12);
-			this.lsbCfgs.Location = point;
+			this.lsbCfgs.Location = new Point(5, 12);
 			this.lsbCfgs.Name = "lsbCfgs";
-			System.Drawing.Size size2 = new Size(385, 173);
-			this.lsbCfgs.Size = size2;
+			this.lsbCfgs.Size = new Size(385, 173);
 			this.lsbCfgs.TabIndex = 0;
 			this.lsbCfgs.SelectedIndexChanged += new EventHandler(lsbCfgs_SelectedIndexChanged);
 			this.edCfg.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			this.edCfg.Enabled = false;
-			System.Drawing.Point point3 = new Point(5, 190);
-			this.edCfg.Location = point3;
+			this.edCfg.Location = new Point(5, 190);
 			this.edCfg.Name = "edCfg";
-			System.Drawing.Size size4 = new Size(385, 20);
-			this.edCfg.Size = size4;
+			this.edCfg.Size = new Size(385, 20);
 			this.edCfg.TabIndex = 1;
 			this.edCfg.TextChanged += new EventHandler(edCfg_TextChanged);
 			this.btOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.btOk.DialogResult = DialogResult.OK;
 			this.btOk.Enabled = false;
-			System.Drawing.Point point5 = new Point(235, 220);
-			this.btOk.Location = point5;
+			this.btOk.Location = new Point(235, 220);
 			this.btOk.Name = "btOk";
-			System.Drawing.Size size6 = new Size(75, 23);
-			this.btOk.Size = size6;
+			this.btOk.Size = new Size(75, 23);
 			this.btOk.TabIndex = 2;
 			this.btOk.Text = "OK";
 			this.btOk.UseVisualStyleBackColor = true;
 			this.btOk.Click += new EventHandler(btOk_Click);
 			this.btCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			this.btCancel.DialogResult = DialogResult.Cancel;
-			System.Drawing.Point point7 = new Point(315, 220);
-			this.btCancel.Location = point7;
+			this.btCancel.Location = new Point(315, 220);
 			this.btCancel.Name = "btCancel";
-			System.Drawing.Size size8 = new Size(75, 23);
-			this.btCancel.Size = size8;
+			this.btCancel.Size = new Size(75, 23);
 			this.btCancel.TabIndex = 3;
 			this.btCancel.Text = "Отменить";
 			this.btCancel.UseVisualStyleBackColor = true;
-			System.Drawing.SizeF sizeF = new SizeF(6f, 13f);
-			this.AutoScaleDimensions = sizeF;
+			this.AutoScaleDimensions = new SizeF(6f, 13f);
 			this.AutoScaleMode = AutoScaleMode.Font;
-			System.Drawing.Size size9 = new Size(394, 250);
-			this.ClientSize = size9;
+			this.ClientSize = new Size(394, 250);
 			this.Controls.Add(btCancel);
 			this.Controls.Add(btOk);
 			this.Controls.Add(edCfg);

@@ -1085,8 +1085,7 @@ namespace PatCfgr
 			string str = null;
 			string str1 = null;
 
-			str = "v. " + Application.ProductVersion;
-			lbVersion.Text = str;
+			lbVersion.Text = "v. " + Application.ProductVersion;
 
 			str = Ctrls.Local.GetLanguage();
 			// CompareTo is culture-sensitive, so this is a culture comparison against "Russian",
@@ -1134,8 +1133,6 @@ namespace PatCfgr
 
 		private void OnLoadCfg()
 		{
-			string str = null;
-
 			History.Clear();
 			ClearHistoryMenu();
 
@@ -1144,24 +1141,20 @@ namespace PatCfgr
 			LastCfgName     = Cfg.LastCfgName;
 			foreach(string item in Cfg.History)
 			{
-				str = (string)item;
-				History.Add(str);
+				History.Add(item);
 			}
 
 			LoadHistoryMenu();
 		}
 		private void OnSaveCfg()
 		{
-			string str = null;
-
 			Cfg.MaxHistoryCount = MaxHistoryCount;
 			Cfg.LastFileName    = LastFileName;
 			Cfg.LastCfgName     = LastCfgName;
 			Cfg.History.Clear();
 			foreach(string item in History)
 			{
-				str = (string)item;
-				Cfg.History.Add(str);
+				Cfg.History.Add(item);
 			}
 		}
 
@@ -1180,10 +1173,6 @@ namespace PatCfgr
 
 		private void SetStatus(TStatusState state, string str)
 		{
-			string prefix = null;
-
-			prefix = str;
-
 			sbLabel1.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
 			switch(state)
 			{
@@ -1211,7 +1200,7 @@ namespace PatCfgr
 											sbLabel2.ForeColor = Color.Maroon;
 											break;
 			}
-			sbLabel2.Text = prefix;
+			sbLabel2.Text = str;
 			// DoEvents repaints the status bar at once, so status text shows during long loads; it
 			// also lets other queued UI events run here.
 			System.Windows.Forms.Application.DoEvents();
@@ -1314,13 +1303,11 @@ namespace PatCfgr
 		}
 		#endregion
 
-		#region Load/Save Factions
+		#region Load/Save Functions
 
 		private bool CheckForNotSavedCfg()
 		{
-			bool res = true;
-
-			return res;
+			return true;
 		}
 
 		private bool CheckForNotSavedData()
@@ -1356,7 +1343,6 @@ namespace PatCfgr
 		{
 			string prevName = null;
 			string extName  = null;
-			Exception ex    = null;
 
 			// An empty name means nothing has been saved yet, so the save-as path is used instead.
 			if(string.IsNullOrEmpty(fileName) == true)
@@ -1390,8 +1376,7 @@ namespace PatCfgr
 			{
 				// Any failure in backup or save only sets the status; bDataChanged stays set, so
 				// the unsaved-data prompt still appears later.
-				ex = e;
-				SetStatusError(ex.Message);
+				SetStatusError(e.Message);
 			}
 
 		}
@@ -1417,7 +1402,6 @@ namespace PatCfgr
 
 		private void SetDataToTree()
 		{
-			TPatItem it        = null;
 			TreeNode tn        = null;
 			TreeNode ctn       = null;
 			Graphics gr        = null;
@@ -1429,10 +1413,8 @@ namespace PatCfgr
 			lvActivPlates.Items.Clear();
 			lvActivPlates.Groups.Clear();
 
-			foreach(TPatItem item in PlList)
+			foreach(TPatItem it in PlList)
 			{
-				it = (TPatItem)item;
-
 				// country is in list
 				tn = FindTreeNode(it.CountryCode, false);
 				if(tn == null)
@@ -1478,9 +1460,7 @@ namespace PatCfgr
 		}
 		private TreeNode FindTreeNode(string Key, bool mode)
 		{
-			TreeNode[] tna = null;
-
-			tna = hpTree.Nodes.Find(Key, mode);
+			TreeNode[] tna = hpTree.Nodes.Find(Key, mode);
 			if(tna.Length != 0)
 				return(tna[0]);
 			return(null);
@@ -1490,8 +1470,7 @@ namespace PatCfgr
 			int   a = 0;
 			int   i = 0;
 
-			string name = null;
-			name = it.Type;
+			string name = it.Type;
 
 			Size sr = g.MeasureString(name, hpTree.Font).ToSize();
 			a    = sr.Width;
@@ -1599,8 +1578,6 @@ namespace PatCfgr
 			TreeNode      tn     = null;
 			TreeNode      ctn    = null;
 
-			ctn    = null;
-
 			it = (TPatItem)li.Tag;
 			
 			g  = li.Group;
@@ -1674,7 +1651,6 @@ namespace PatCfgr
 		private void TMain_Load(object sender, System.EventArgs e)
 		{
 			string s = null;
-			s        = null;
 
 			SetLangMenu();
 
@@ -1770,9 +1746,8 @@ namespace PatCfgr
 
 		private void lvActivPlates_SizeChanged(object sender, System.EventArgs e)
 		{
-			System.Drawing.Size size = lvActivPlates.ClientSize;
 			// The description column takes the rest of the client width after XSizeDelta.
-			DscColumn.Width = size.Width - XSizeDelta;
+			DscColumn.Width = lvActivPlates.ClientSize.Width - XSizeDelta;
 		}
 
 		private void hpTree_DrawNode(object sender, DrawTreeNodeEventArgs e)
@@ -1866,9 +1841,8 @@ namespace PatCfgr
 		{
 			unsafe
 			{
-				string str = null;
 				// Assumes an item is selected; SelectedItem is null when SelectedIndex is -1.
-				str = cbbCfg.SelectedItem.ToString();
+				string str = cbbCfg.SelectedItem.ToString();
 				// Selecting the configuration already shown does not reload it.
 				if(str.CompareTo(LastCfgName) != 0)
 				{
@@ -1899,19 +1873,15 @@ namespace PatCfgr
 
 		private void lvActivPlates_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
 		{
-			int       i;
 			System.Drawing.Point p;
 				TPatItem  it       = null;
 
 				p      = new System.Drawing.Point(0,0);
-				i = e.ColumnIndex;
-				switch(i)
+				switch(e.ColumnIndex)
 				{
 					case 0 :	if(e.Item.Selected == true)
 								{
-									System.Drawing.Point sPnt = e.Bounds.Location;
-									System.Drawing.Point cPnt = e.Bounds.Location;
-									e.Graphics.DrawImage(ilStates.Images[0], cPnt.X + 3, sPnt.Y);
+									e.Graphics.DrawImage(ilStates.Images[0], e.Bounds.X + 3, e.Bounds.Y);
 								}
 								else
 								{
@@ -1934,10 +1904,8 @@ namespace PatCfgr
 
 		private void lvActivPlates_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
 		{
-			bool b = e.IsSelected;
-
-			btRmvPl.Enabled   = b;
-			btRmvGroup.Enabled = b;
+			btRmvPl.Enabled   = e.IsSelected;
+			btRmvGroup.Enabled = e.IsSelected;
 			if(lvActivPlates.Items.Count != 0)
 				btRmvAll.Enabled = true;
 			else

@@ -46,14 +46,13 @@ namespace dNet
 
         public ValueType op_Assign(ValueType value)
         {
-            internalInit((ValueType)value);
+            internalInit(value);
             return value;
         }
         public ValueType op_Assign(ref Guid value)
         {
-            internalInit((ValueType)value);
-            ValueType valueType = (ValueType)value;
-            return valueType;
+            internalInit(value);
+            return value;
         }
 
         /// <summary>
