@@ -561,7 +561,7 @@ internal partial class Module1
 
     internal static unsafe int DefaultDomainCallback(void* cookie)
     {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -572,7 +572,7 @@ internal partial class Module1
 
     internal static void ResetUninitializeStarted() => uninitializeStarted = 0;
 
-    internal static void ResetRuntimeLoaded() => runtimeLoaded = System.Convert.ToBoolean(0);
+    internal static void ResetRuntimeLoaded() => runtimeLoaded = false;
 
     internal static void ResetVtablesState() => vtablesState = 0;
 
@@ -602,15 +602,15 @@ internal partial class Module1
         _exit_callback();
         // The flags are cleared so that a later start sees the module as uninitialized. _cexit
         // runs only when startedNative was set, and the startup state is then reset to 0.
-        initializedPerProcess = System.Convert.ToBoolean(0);
+        initializedPerProcess = false;
         if (startedNative)
         {
             _cexit();
             __native_startup_state = 0;
-            startedNative = System.Convert.ToBoolean(0);
+            startedNative = false;
         }
 
-        initializedNative = System.Convert.ToBoolean(0);
+        initializedNative = false;
         return 0;
     }
 
@@ -620,14 +620,14 @@ internal partial class Module1
     {
         // Exchange lets only the first unload event proceed, and only once initialization has
         // completed. A repeated or early event does nothing.
-        if (initialized != 0 && System.Threading.Interlocked.Exchange(ref uninitializeStarted, System.Convert.ToInt32(true)) == System.Convert.ToInt32(false))
+        if (initialized != 0 && System.Threading.Interlocked.Exchange(ref uninitializeStarted, 1) == 0)
         {
             bool lastDomain;
             // Reaching zero means this was the last domain using the module, and only then does
             // process-level cleanup through UninitializeProcess run.
-            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == System.Convert.ToInt32(false);
+            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
             _app_exit_callback();
-            if (System.Convert.ToBoolean(lastDomain))
+            if (lastDomain)
             {
                 UninitializeProcess();
             }
@@ -643,9 +643,9 @@ internal partial class Module1
             bool lastDomain;
             // The decrement that reaches zero marks the last domain, and only that domain runs
             // UninitializeProcess.
-            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == System.Convert.ToInt32(false);
+            lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
             ExitAppDomain();
-            if (System.Convert.ToBoolean(lastDomain))
+            if (lastDomain)
             {
                 UninitializeProcess();
             }
@@ -753,7 +753,7 @@ internal partial class Module1
         handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(pointer);
         // The text stored here is the message that Initialize reads back through GcRootGet when a
         // load exception is reported, so each stage sets it before it runs.
-        handle.Target = (object)text;
+        handle.Target = text;
         return root;
     }
 
@@ -795,7 +795,7 @@ internal partial class Module1
             lockObject = new object();
             lockHandle = null;
             SetLockObject(lockObject);
-            lockRefCount = System.Convert.ToInt32(0);
+            lockRefCount = 0;
         }
 
         lockRefCount = lockRefCount + 1;
@@ -806,13 +806,13 @@ internal partial class Module1
     internal static bool EnterLock()
     {
         bool entered;
-        entered = System.Convert.ToBoolean(0);
+        entered = false;
         // Without a lock object nothing is entered and false is returned. A caller must then not
         // call ExitLock expecting a release.
         if (HasLock())
         {
             System.Threading.Monitor.Enter(GetLockObject());
-            entered = System.Convert.ToBoolean(1);
+            entered = true;
         }
 
         return entered;
@@ -823,11 +823,11 @@ internal partial class Module1
     internal static bool ExitLock()
     {
         bool exited;
-        exited = System.Convert.ToBoolean(0);
+        exited = false;
         if (HasLock())
         {
             System.Threading.Monitor.Exit(GetLockObject());
-            exited = System.Convert.ToBoolean(1);
+            exited = true;
         }
 
         return exited;
@@ -858,7 +858,7 @@ internal partial class Module1
     {
         bool expected;
         int result;
-        expected = System.Convert.ToBoolean(1);
+        expected = true;
         result = 0;
         // The table is created only when the lock exists, and the result stays 0 otherwise.
         if (InitializeLock() == expected)
@@ -869,7 +869,7 @@ internal partial class Module1
             table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_m = (delegate*<void>*)_encode_pointer(table.ToPointer());
             __onexitend_m = __onexitbegin_m;
-            __exit_list_size = System.Convert.ToUInt32(32.0);
+            __exit_list_size = 32u;
             result = 1;
         }
 
@@ -880,14 +880,14 @@ internal partial class Module1
     internal static unsafe int _initatexit_app_domain()
     {
         bool expected;
-        expected = System.Convert.ToBoolean(1);
+        expected = true;
         if (InitializeLock() == expected)
         {
             System.IntPtr table;
             table = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(table.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = System.Convert.ToUInt32(32.0);
+            __exit_list_size_app_domain = 32u;
         }
 
         // This variant reports 1 even when the lock could not be set up and no table was
@@ -942,9 +942,7 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsValid(Oblelin.PatCfgrManaged.ar* instance)
     {
-        bool valid;
-        valid = System.Convert.ToBoolean(1);
-        return valid;
+        return true;
     }
 
     internal static unsafe void SdkHelperDestroy(Oblelin.PatCfgrManaged.TSDKHlp* helper)
@@ -965,7 +963,7 @@ internal partial class Module1
             if (*(int*)((nint)loader + 36) == 0)
             {
                 FreeLibrary((HINSTANCE__*)*(int*)((nint)loader + 32));
-                *(int*)((nint)loader + 32) = System.Convert.ToInt32(0);
+                *(int*)((nint)loader + 32) = 0;
             }
         }
 
@@ -979,18 +977,14 @@ internal partial class Module1
         // codes and values that are already HRESULTs keep their meaning. Anything else keeps its
         // low 16 bits and gets facility 7 and the failure bit, e.g. 5 becomes 0x80070005.
         value = (int)x <= 0 ? x : x & 65535u | 458752u | 2147483648u;
-        int result;
-        result = (int)value;
-        return result;
+        return (int)value;
     }
 
     internal static unsafe void* @new(uint __unnamed000, void* _Where)
     {
-        void* result;
         // Placement form: it returns the given address and allocates nothing, so the matching
         // delete below has nothing to free.
-        result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static unsafe void delete(void* pointer, void* place)
@@ -1005,9 +999,7 @@ internal partial class Module1
 
     internal static unsafe std._Container_base_aux* AuxContGetContainer(std._Aux_cont* auxCont)
     {
-        std._Container_base_aux* container;
-        container = (std._Container_base_aux*)*(int*)auxCont;
-        return container;
+        return (std._Container_base_aux*)*(int*)auxCont;
     }
 
     internal static unsafe std._Container_base_aux* ContainerBaseInit(std._Container_base_aux* container)
@@ -1021,7 +1013,7 @@ internal partial class Module1
 
     internal static unsafe std._Iterator_base_aux* IteratorBaseInit(std._Iterator_base_aux* iterator)
     {
-        *(int*)iterator = System.Convert.ToInt32(0);
+        *(int*)iterator = 0;
         return iterator;
     }
 
@@ -1034,44 +1026,34 @@ internal partial class Module1
     internal static unsafe bool IteratorSameContainer(std._Iterator_base_aux* iterator, std._Iterator_base_aux* _Other)
     {
         int same;
-        bool result;
         same = *(int*)iterator == *(int*)_Other ? 1 : 0;
-        result = System.Convert.ToBoolean(same);
-        return result;
+        return System.Convert.ToBoolean(same);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IteratorHasContainer(std._Iterator_base_aux* iterator)
     {
         int hasContainer;
-        bool result;
-        hasContainer = *(int*)iterator != System.Convert.ToInt32(false) ? 1 : 0;
-        result = System.Convert.ToBoolean(hasContainer);
-        return result;
+        hasContainer = *(int*)iterator != 0 ? 1 : 0;
+        return System.Convert.ToBoolean(hasContainer);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SecureIteratorHasContainer(std._Iterator_base_secure* iterator)
     {
         int hasContainer;
-        bool result;
-        hasContainer = *(int*)iterator != System.Convert.ToInt32(false) ? 1 : 0;
-        result = System.Convert.ToBoolean(hasContainer);
-        return result;
+        hasContainer = *(int*)iterator != 0 ? 1 : 0;
+        return System.Convert.ToBoolean(hasContainer);
     }
 
     internal static unsafe uint ConvertToMultiByte(sbyte* mbstr, char* wcstr, uint count)
     {
-        uint result;
-        result = wcstombs(mbstr, wcstr, count);
-        return result;
+        return wcstombs(mbstr, wcstr, count);
     }
 
     internal static unsafe int FormatWide(char* buffer, uint count, char* format, sbyte* argptr)
     {
-        int result;
-        result = _vsnwprintf(buffer, count, format, argptr);
-        return result;
+        return _vsnwprintf(buffer, count, format, argptr);
     }
 
     internal static unsafe void SdkStringDestroy(Oblelin.PatCfgrManaged.TSDK* sdk)
@@ -1081,38 +1063,31 @@ internal partial class Module1
 
     internal static unsafe void* VectorDelete(std.vector* vector, uint flags)
     {
-        void* result;
         VectorDestroy(vector);
         // Bit 0 of flags asks for the memory to be freed as well. Without it only the contents are
         // torn down, which suits objects not allocated with new.
         if ((flags & 1u) != 0u)
         {
-            delete((void*)vector);
+            delete(vector);
         }
 
-        result = (void*)vector;
-        return result;
+        return vector;
     }
 
     internal static unsafe std._Vector_iterator* VectorBegin(std.vector* vector, std._Vector_iterator* iterator)
     {
-        std._Vector_iterator* result;
         VectorIteratorInit(iterator, (IntPtrRoot*)*(int*)((nint)vector + 12), (std._Container_base_aux*)vector);
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe std._Vector_iterator* VectorEnd(std.vector* vector, std._Vector_iterator* iterator)
     {
-        std._Vector_iterator* result;
         VectorIteratorInit(iterator, (IntPtrRoot*)*(int*)((nint)vector + 16), (std._Container_base_aux*)vector);
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe IntPtrRoot* IteratorDereference(std._Vector_const_iterator* iterator)
     {
-        IntPtrRoot* element;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1125,13 +1100,11 @@ internal partial class Module1
             _invalid_parameter_noinfo();
         }
 
-        element = (IntPtrRoot*)*(int*)((nint)iterator + 4);
-        return element;
+        return (IntPtrRoot*)*(int*)((nint)iterator + 4);
     }
 
     internal static unsafe std._Vector_const_iterator* IteratorIncrement(std._Vector_const_iterator* iterator)
     {
-        std._Vector_const_iterator* result;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1145,18 +1118,15 @@ internal partial class Module1
         }
 
         *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + 4;
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IteratorNotEqual(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
         int notEqual;
-        bool result;
         notEqual = IteratorEqual(iterator, _Right) ? 0 : 1;
-        result = System.Convert.ToBoolean(notEqual);
-        return result;
+        return System.Convert.ToBoolean(notEqual);
     }
 
     internal static unsafe IntPtrRoot* IntPtrRootInit(IntPtrRoot* root, nint value)
@@ -1164,7 +1134,7 @@ internal partial class Module1
         System.IntPtr handle;
         // The value is boxed into a new handle, and the handle is stored as a 32-bit int in the
         // root's first word. This relies on 32-bit pointers.
-        handle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc((object)value));
+        handle = System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(value));
         *(int*)root = handle.ToInt32();
         return root;
     }
@@ -1197,13 +1167,11 @@ internal partial class Module1
 
     internal static unsafe nint IntPtrRootGet(IntPtrRoot* root)
     {
-        nint value;
         System.IntPtr pointer;
         System.Runtime.InteropServices.GCHandle handle;
         pointer = new System.IntPtr(*(int*)root);
         handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(pointer);
-        value = (nint)handle.Target;
-        return value;
+        return (nint)handle.Target;
     }
 
     internal static unsafe void VectorValDestroy(std._Vector_val* value)
@@ -1214,36 +1182,32 @@ internal partial class Module1
     internal static unsafe uint VectorCapacity(std.vector* vector)
     {
         int capacity;
-        uint result;
         // The vector keeps its allocator at +8, first element at +12, end of used range at +16 and
         // end of storage at +20. Elements are 4 bytes, so the byte span is shifted right by 2,
         // e.g. 0x1000..0x1010 gives 4. A null first pointer means no storage and yields 0.
         capacity = *(int*)((nint)vector + 12) != 0 ? (*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2) : 0;
-        result = (uint)capacity;
-        return result;
+        return (uint)capacity;
     }
 
     internal static unsafe uint VectorSize(std.vector* vector)
     {
-        uint size;
         // This is the used element count, (last - first) / 4. It is 0 for an empty or
         // never-allocated vector because both pointers are then zero.
-        size = (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 2);
-        return size;
+        return (uint)(*(int*)((nint)vector + 16) - *(int*)((nint)vector + 12) >> 2);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool VectorBuy(std.vector* vector, uint _Capacity)
     {
         bool result;
-        *(int*)((nint)vector + 12) = System.Convert.ToInt32(0);
-        *(int*)((nint)vector + 16) = System.Convert.ToInt32(0);
-        *(int*)((nint)vector + 20) = System.Convert.ToInt32(0);
+        *(int*)((nint)vector + 12) = 0;
+        *(int*)((nint)vector + 16) = 0;
+        *(int*)((nint)vector + 20) = 0;
         // A zero capacity allocates nothing and reports false. Callers must treat false as "no
         // storage", not as failure.
         if (_Capacity == 0u)
         {
-            result = System.Convert.ToBoolean(0);
+            result = false;
         }
         else
         {
@@ -1260,7 +1224,7 @@ internal partial class Module1
                 *(int*)((nint)vector + 20) = *(int*)((nint)vector + 12) + (int)_Capacity * 4;
             }
 
-            result = System.Convert.ToBoolean(1);
+            result = true;
         }
 
         return result;
@@ -1277,17 +1241,15 @@ internal partial class Module1
             AllocatorDeallocate((std.allocator*)((nint)vector + 8), (IntPtrRoot*)*(int*)((nint)vector + 12), (uint)(*(int*)((nint)vector + 20) - *(int*)((nint)vector + 12) >> 2));
         }
 
-        *(int*)((nint)vector + 12) = System.Convert.ToInt32(0);
-        *(int*)((nint)vector + 16) = System.Convert.ToInt32(0);
-        *(int*)((nint)vector + 20) = System.Convert.ToInt32(0);
+        *(int*)((nint)vector + 12) = 0;
+        *(int*)((nint)vector + 16) = 0;
+        *(int*)((nint)vector + 20) = 0;
     }
 
     internal static unsafe IntPtrRoot* VectorUninitFill(std.vector* vector, IntPtrRoot* _Ptr, uint _Count, IntPtrRoot* _Val)
     {
-        IntPtrRoot* end;
         UninitializedFill(_Ptr, _Count, _Val, (std.allocator*)((nint)vector + 8));
-        end = (IntPtrRoot*)((nint)_Ptr + (int)(_Count * 4u));
-        return end;
+        return (IntPtrRoot*)((nint)_Ptr + (int)(_Count * 4u));
     }
 
     internal static unsafe std.allocator* AllocatorInit(std.allocator* allocator)
@@ -1305,7 +1267,6 @@ internal partial class Module1
     internal static unsafe bool IteratorEqual(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
         int equal;
-        bool result;
         // Comparing positions only makes sense for iterators over the same vector, so a detached
         // or mismatched pair is reported first.
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator) || !IteratorSameContainer((std._Iterator_base_aux*)iterator, (std._Iterator_base_aux*)_Right))
@@ -1314,8 +1275,7 @@ internal partial class Module1
         }
 
         equal = *(int*)((nint)iterator + 4) == *(int*)((nint)_Right + 4) ? 1 : 0;
-        result = System.Convert.ToBoolean(equal);
-        return result;
+        return System.Convert.ToBoolean(equal);
     }
 
     internal static unsafe std._Vector_iterator* VectorIteratorInit(std._Vector_iterator* iterator, IntPtrRoot* _Ptr, std._Container_base_aux* _Pvector)
@@ -1326,35 +1286,29 @@ internal partial class Module1
 
     internal static unsafe void* LogToFileDelete(Oblelin.PatCfgrManaged.TLogToFile* logToFile, uint flags)
     {
-        void* result;
         LogToFileDestroy(logToFile);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)logToFile);
+            delete(logToFile);
         }
 
-        result = (void*)logToFile;
-        return result;
+        return logToFile;
     }
 
     internal static unsafe void* LoaderDelete(PatCfgr.TLoader* loader, uint flags)
     {
-        void* result;
         LoaderDestroy(loader);
         if ((flags & 1u) != 0u)
         {
-            delete((void*)loader);
+            delete(loader);
         }
 
-        result = (void*)loader;
-        return result;
+        return loader;
     }
 
     internal static unsafe uint VectorMaxSize(std.vector* vector)
     {
-        uint maxSize;
-        maxSize = AllocatorMaxSize((std.allocator*)((nint)vector + 8));
-        return maxSize;
+        return AllocatorMaxSize((std.allocator*)((nint)vector + 8));
     }
 
     internal static unsafe void VectorDestroyRange(std.vector* vector, IntPtrRoot* _First, IntPtrRoot* _Last)
@@ -1364,26 +1318,23 @@ internal partial class Module1
 
     internal static unsafe void AllocatorDeallocate(std.allocator* allocator, IntPtrRoot* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe IntPtrRoot* AllocatorAllocate(std.allocator* allocator, uint _Count)
     {
-        IntPtrRoot* block;
-        block = AllocateRoots(_Count, System.Convert.ToUInt32(0));
         // The second argument of 0 is passed to AllocateRoots for every request, and the element count is
         // passed unchanged.
-        return block;
+        return AllocateRoots(_Count, 0u);
     }
 
     internal static unsafe void AuxAllocatorDeallocate(std._Aux_allocator* allocator, std._Aux_cont* _Ptr, uint __unnamed001)
     {
-        delete((void*)_Ptr);
+        delete(_Ptr);
     }
 
     internal static unsafe std._Vector_const_iterator* ConstIteratorInit(std._Vector_const_iterator* iterator, IntPtrRoot* _Ptr, std._Container_base_aux* _Pvector)
     {
-        std._Vector_const_iterator* result;
         IteratorBaseTypeInit((std._Iterator_base_type*)iterator);
         // The pointer must lie within [first, last] of the owning vector. One past the last
         // element is allowed so that end iterators can be built, and a null vector is rejected.
@@ -1394,21 +1345,18 @@ internal partial class Module1
 
         IteratorSetContainer((std._Iterator_base_aux*)iterator, _Pvector);
         *(int*)((nint)iterator + 4) = (int)_Ptr;
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe int IteratorDifference(std._Vector_const_iterator* iterator, std._Vector_const_iterator* _Right)
     {
-        int difference;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator) || !IteratorSameContainer((std._Iterator_base_aux*)iterator, (std._Iterator_base_aux*)_Right))
         {
             _invalid_parameter_noinfo();
         }
 
         // The byte distance is converted to elements, e.g. 0x1010 - 0x1004 gives 3.
-        difference = *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
-        return difference;
+        return *(int*)((nint)iterator + 4) - *(int*)((nint)_Right + 4) >> 2;
     }
 
     internal static unsafe std._Iterator_base_type* IteratorBaseTypeInit(std._Iterator_base_type* iterator)
@@ -1426,33 +1374,24 @@ internal partial class Module1
     internal static unsafe uint AllocatorMaxSize(std.allocator* allocator)
     {
         uint count;
-        uint maxSize;
         // 0x3FFFFFFF is the largest element count whose byte size, times 4, still fits in 32 bits.
         count = 1073741823u;
-        maxSize = 0u < count ? count : 1u;
-        uint result;
-        result = maxSize;
-        return result;
+        return 0u < count ? count : 1u;
     }
 
     internal static unsafe std._Aux_cont* AuxAllocatorAllocate(std._Aux_allocator* allocator, uint _Count)
     {
-        std._Aux_cont* block;
-        block = AllocateAuxConts(_Count, System.Convert.ToUInt32(0));
-        return block;
+        return AllocateAuxConts(_Count, 0u);
     }
 
     internal static unsafe std._Vector_iterator* VectorIteratorAdvance(std._Vector_iterator* iterator, int _Off)
     {
-        std._Vector_iterator* result;
         ConstIteratorAdvance((std._Vector_const_iterator*)iterator, _Off);
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe std._Vector_const_iterator* ConstIteratorAdvance(std._Vector_const_iterator* iterator, int _Off)
     {
-        std._Vector_const_iterator* result;
         if (!IteratorHasContainer((std._Iterator_base_aux*)iterator))
         {
             _invalid_parameter_noinfo();
@@ -1466,15 +1405,12 @@ internal partial class Module1
         }
 
         *(int*)((nint)iterator + 4) = *(int*)((nint)iterator + 4) + _Off * 4;
-        result = iterator;
-        return result;
+        return iterator;
     }
 
     internal static unsafe IntPtrRoot* VectorUmove(std.vector* vector, IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Ptr)
     {
-        IntPtrRoot* end;
-        end = UninitializedMove(_First, _Last, _Ptr, (std.allocator*)((nint)vector + 8));
-        return end;
+        return UninitializedMove(_First, _Last, _Ptr, (std.allocator*)((nint)vector + 8));
     }
 
     internal static unsafe std._Aux_allocator* AuxAllocatorInit(std._Aux_allocator* allocator, std.allocator* other)
@@ -1484,16 +1420,12 @@ internal partial class Module1
 
     internal static unsafe IntPtrRoot* CheckedBase(IntPtrRoot** _It)
     {
-        IntPtrRoot* result;
-        result = CheckedBase(_It, default(std._Unchanged_checked_iterator_base_type_tag));
-        return result;
+        return CheckedBase(_It, default(std._Unchanged_checked_iterator_base_type_tag));
     }
 
     internal static unsafe std.random_access_iterator_tag* IteratorCategory(std.random_access_iterator_tag* tag, IntPtrRoot** first, IntPtrRoot** last)
     {
-        std.random_access_iterator_tag* result;
-        result = tag;
-        return result;
+        return tag;
     }
 
     internal static unsafe std._Nonscalar_ptr_iterator_tag PointerCategory(IntPtrRoot** first, IntPtrRoot** last)
@@ -1534,7 +1466,6 @@ internal partial class Module1
 
     internal static unsafe IntPtrRoot* IntPtrRootAssign(IntPtrRoot* root, IntPtrRoot* other)
     {
-        IntPtrRoot* result;
         System.IntPtr pointer;
         nint value;
         System.Runtime.InteropServices.GCHandle handle;
@@ -1543,9 +1474,8 @@ internal partial class Module1
         handle = System.Runtime.InteropServices.GCHandle.FromIntPtr(pointer);
         // The existing handle is kept and only its target changes, so no handle is allocated or
         // leaked by assignment.
-        handle.Target = (object)value;
-        result = root;
-        return result;
+        handle.Target = value;
+        return root;
     }
 
     internal static unsafe std._String_const_iterator* WideIteratorDecrement(std._String_const_iterator* iterator)
@@ -1571,9 +1501,7 @@ internal partial class Module1
 
     internal static unsafe IntPtrRoot* CheckedBase(IntPtrRoot** _It, std._Unchanged_checked_iterator_base_type_tag __unnamed001)
     {
-        IntPtrRoot* result;
-        result = (IntPtrRoot*)*(int*)_It;
-        return result;
+        return (IntPtrRoot*)*(int*)_It;
     }
 
     internal static unsafe IntPtrRoot* CopyRange(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
@@ -1588,31 +1516,27 @@ internal partial class Module1
 
     internal static unsafe IntPtrRoot* UninitializedMove(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.allocator* _Al, std._Undefined_move_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
     {
-        IntPtrRoot* end;
-        end = UninitMove(_First, _Last, _Dest, _Al);
-        return end;
+        return UninitMove(_First, _Last, _Dest, _Al);
     }
 
     internal static unsafe void DestroyRoot(IntPtrRoot* _Ptr)
     {
         // A flags value of 0 releases the handle but leaves the root's own memory to its
         // container.
-        RootDelete(_Ptr, System.Convert.ToUInt32(0));
+        RootDelete(_Ptr, 0u);
     }
 
     internal static unsafe void* RootDelete(IntPtrRoot* root, uint flags)
     {
-        void* result;
         IntPtrRootFree(root);
         // The handle is always freed. The 4-byte root itself is deleted only when bit 0 of flags
         // is set.
         if ((flags & 1u) != 0u)
         {
-            delete((void*)root);
+            delete(root);
         }
 
-        result = (void*)root;
-        return result;
+        return root;
     }
 
     internal static unsafe IntPtrRoot* CopyBackward(IntPtrRoot* _First, IntPtrRoot* _Last, IntPtrRoot* _Dest, std.forward_iterator_tag __unnamed003, std._Nonscalar_ptr_iterator_tag __unnamed004, std._Range_checked_iterator_tag __unnamed005)
@@ -1646,9 +1570,7 @@ internal partial class Module1
 
     internal static int main()
     {
-        int result;
-        result = 0;
-        return result;
+        return 0;
     }
 
     internal static int execute(string[] args)
@@ -1699,16 +1621,12 @@ internal partial class Module1
     [System.STAThread]
     internal static int managedMain(string[] args)
     {
-        int exitCode;
         // Native start-up runs before any form code. Visual styles and the text-rendering default
         // must be set before the first window is created.
         mainCRTStartup();
         System.Windows.Forms.Application.EnableVisualStyles();
         System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
-        exitCode = execute(args);
-        int result;
-        result = exitCode;
-        return result;
+        return execute(args);
     }
 
     internal static unsafe Oblelin.PatCfgrManaged.AutoCS* AutoLockInit(Oblelin.PatCfgrManaged.AutoCS* autoLock, Oblelin.PatCfgrManaged.TCriticalSection* cs)
@@ -1740,34 +1658,28 @@ internal partial class Module1
         if (*(int*)autoLock != 0)
         {
             Unlock((Oblelin.PatCfgrManaged.TCriticalSection*)*(int*)autoLock);
-            *(int*)autoLock = System.Convert.ToInt32(0);
+            *(int*)autoLock = 0;
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool LoadFromPath(Oblelin.PatCfgrManaged.TDscModuleHlp* loader, uint* error, std.wstring* msg)
     {
-        bool loaded;
         // The path is the wide string stored 104 bytes into the loader.
-        loaded = LoadModule((Oblelin.PatCfgrManaged.TModuleHlp*)loader, WideStringCStr((std.wstring*)((nint)loader + 104)), error, msg);
-        return loaded;
+        return LoadModule((Oblelin.PatCfgrManaged.TModuleHlp*)loader, WideStringCStr((std.wstring*)((nint)loader + 104)), error, msg);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CreateInstance(Oblelin.PatCfgrManaged.TDscModuleHlp* loader, Oblelin.ILogger* logger, uint* error)
     {
-        bool created;
         // The interface id is read from +132 of the loader and a 64-bit value from +152.
-        created = DscModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
-        return created;
+        return DscModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool CreateLogger(Oblelin.PatCfgrManaged.TLoggerModuleHlp* loader, Oblelin.ILogger* logger, uint* error)
     {
-        bool created;
-        created = LoggerModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
-        return created;
+        return LoggerModuleCreateInstance(loader, (_GUID*)((nint)loader + 132), (ulong)(*(long*)((nint)loader + 152)), logger, error);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1782,7 +1694,7 @@ internal partial class Module1
             *(int*)dst = (int)error;
         }
 
-        success = error == System.Convert.ToUInt32(0) ? 1 : 0;
+        success = error == 0u ? 1 : 0;
         result = System.Convert.ToBoolean(success);
         return result;
     }
@@ -1790,25 +1702,19 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool LoadModule(Oblelin.PatCfgrManaged.TModuleHlp* loader, char* fileName, uint* error, std.wstring* msg)
     {
-        bool loaded;
         // A null name gives the handle of the running executable, which is passed to LoadModuleFrom together
         // with the file name.
-        loaded = LoadModuleFrom(loader, GetModuleHandleW(null), fileName, error, msg);
-        return loaded;
+        return LoadModuleFrom(loader, GetModuleHandleW(null), fileName, error, msg);
     }
 
     internal static unsafe uint StringLength(Oblelin.PatCfgrManaged.ar* instance, char* psz)
     {
-        uint length;
-        length = wcslen(psz);
-        return length;
+        return wcslen(psz);
     }
 
     internal static unsafe char* WideIteratorDereference(std._String_iterator* iterator)
     {
-        char* character;
-        character = WideConstIteratorDereference((std._String_const_iterator*)iterator);
-        return character;
+        return WideConstIteratorDereference((std._String_const_iterator*)iterator);
     }
 
     internal static unsafe std._String_iterator* WideIteratorPredecrement(std._String_iterator* iterator)
@@ -1845,9 +1751,7 @@ internal partial class Module1
 
     internal static unsafe uint FormatMessage(uint dwFlags, void* lpSource, uint dwMessageId, uint dwLanguageId, char* lpBuffer, uint nSize, sbyte** Arguments)
     {
-        uint length;
-        length = FormatMessageW(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
-        return length;
+        return FormatMessageW(dwFlags, lpSource, dwMessageId, dwLanguageId, lpBuffer, nSize, Arguments);
     }
 
     internal static unsafe int IsEqualGUID(_GUID* rguid1, _GUID* rguid2)
@@ -1856,25 +1760,19 @@ internal partial class Module1
         int result;
         // A GUID is 16 bytes and is compared byte for byte. The result is 1 when equal and 0
         // otherwise.
-        equal = memcmp((void*)rguid1, (void*)rguid2, 16u) == 0 ? 1 : 0;
+        equal = memcmp(rguid1, rguid2, 16u) == 0 ? 1 : 0;
         result = equal;
         return result;
     }
 
     internal static unsafe int GuidEquals(_GUID* guidOne, _GUID* guidOther)
     {
-        int result;
-        result = IsEqualGUID(guidOne, guidOther);
-        return result;
+        return IsEqualGUID(guidOne, guidOther);
     }
 
     internal static unsafe int GuidNotEquals(_GUID* guidOne, _GUID* guidOther)
     {
-        int notEqual;
-        int result;
         // This is the negation of GuidEquals, so it is 1 when the two GUIDs differ.
-        notEqual = GuidEquals(guidOne, guidOther) == 0 ? 1 : 0;
-        result = notEqual;
-        return result;
+        return GuidEquals(guidOne, guidOther) == 0 ? 1 : 0;
     }
 }
