@@ -96,7 +96,7 @@ namespace Oblelin.HwPlatformInfoManaged
             {
                 if (rEnum != null)
                 {
-                    ((System.IDisposable)rEnum).Dispose();
+                    rEnum.Dispose();
                 }
                 instances.Dispose();
                 mc.Dispose();

@@ -145,7 +145,7 @@ namespace ImagedTreeControlLibrary
             Filter = Regex.Replace(Filter, @"\s+", "");
             if (ALL_FILTER != Filter)
             {
-                List<KeyValuePair<String, String>> allowedIDPairs = new List<KeyValuePair<string, string>>();
+                List<KeyValuePair<String, String>> allowedIDPairs;
                 // Only groups with exactly two comma-separated parts become pairs, e.g.
                 // "(A,0)(A,B)(C,D,E)" gives (A,0) and (A,B). A top-level node needs (ID,"0") and a
                 // child needs (ParentID,ID).
@@ -322,8 +322,7 @@ namespace ImagedTreeControlLibrary
                     string imageFileName = Path.Combine(this.InitialDirectory, this.Image);
                     if (File.Exists(imageFileName))
                     {
-                        BitmapImage bitmap = new BitmapImage(new Uri(Path.GetFullPath(imageFileName)));
-                        return bitmap;
+                        return new BitmapImage(new Uri(Path.GetFullPath(imageFileName)));
                     }
                     else
                     {
@@ -425,8 +424,7 @@ namespace ImagedTreeControlLibrary
                 }
                 // The root element must be "Tree"; otherwise a null element is passed on and
                 // loading throws.
-                ImagedNodes nodes = ImagedNodeInfo.GetChildrenFromXML(doc.Element("Tree"), null);
-                return nodes;
+                return ImagedNodeInfo.GetChildrenFromXML(doc.Element("Tree"), null);
             }
             else
             {
@@ -524,8 +522,7 @@ namespace ImagedTreeControlLibrary
         public static string GenerateForeignString(ImagedNodes nodes, int format)
         {
             ForeignParser parser = new ForeignParser();
-            string param = parser.Convert(nodes, format);
-            return param;
+            return parser.Convert(nodes, format);
         }
         public event PropertyChangedEventHandler PropertyChanged;
         internal void Refresh()
