@@ -844,8 +844,8 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ReleaseLockRef()
     {
-        // When the count reaches zero, FreeLockObject runs. Every AddLockRef therefore needs exactly one
-        // matching release.
+        // When the count reaches zero, FreeLockObject runs. Every AddLockRef therefore needs exactly
+        // one matching release.
         lockRefCount = lockRefCount - 1;
         if (lockRefCount == 0)
         {
@@ -1211,8 +1211,8 @@ internal partial class Module1
         }
         else
         {
-            // Requests above AllocatorMaxSize go to VectorLengthError instead of allocating. This keeps
-            // _Capacity * 4 below the 32-bit limit.
+            // Requests above AllocatorMaxSize go to VectorLengthError instead of allocating. This
+            // keeps _Capacity * 4 below the 32-bit limit.
             if (VectorMaxSize(vector) < _Capacity)
             {
                 VectorLengthError();
@@ -1323,8 +1323,8 @@ internal partial class Module1
 
     internal static unsafe IntPtrRoot* AllocatorAllocate(std.allocator* allocator, uint _Count)
     {
-        // The second argument of 0 is passed to AllocateRoots for every request, and the element count is
-        // passed unchanged.
+        // The second argument of 0 is passed to AllocateRoots for every request, and the element
+        // count is passed unchanged.
         return AllocateRoots(_Count, 0u);
     }
 
@@ -1702,8 +1702,8 @@ internal partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool LoadModule(Oblelin.PatCfgrManaged.TModuleHlp* loader, char* fileName, uint* error, std.wstring* msg)
     {
-        // A null name gives the handle of the running executable, which is passed to LoadModuleFrom together
-        // with the file name.
+        // A null name gives the handle of the running executable, which is passed to LoadModuleFrom
+        // together with the file name.
         return LoadModuleFrom(loader, GetModuleHandleW(null), fileName, error, msg);
     }
 
